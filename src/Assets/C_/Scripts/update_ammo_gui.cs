@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class update_ammo_gui : MonoBehaviour {
+
+}

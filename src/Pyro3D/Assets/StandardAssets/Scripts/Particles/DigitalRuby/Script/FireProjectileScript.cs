@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace DigitalRuby.PyroParticles
+{
+    public delegate void FireProjectileCollisionDelegate(FireProjectileScript script, Vector3 pos);
+}
