@@ -60,7 +60,7 @@ public class usas : MonoBehaviour
     {
         player = GameObject.Find("Spieler");
         Bullets = PlayerPrefs.GetInt(MunitionType);
-        Magazine_size = Magazine_size + Magazine_size * (PlayerPrefs.GetInt("magazineszie") / 100);
+        Magazine_size = Magazine_size + Magazine_size * (PlayerPrefs.GetInt("magazinesize") / 100);
         Fire_rate = Fire_rate + Fire_rate * (PlayerPrefs.GetInt("firerate") / 100);
         Fire_spread = Fire_spread - Fire_spread * (PlayerPrefs.GetInt("firespread") / 100);
         Magazine = Magazine_size;
