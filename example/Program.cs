@@ -17,7 +17,13 @@ public static class PlayScene
 	static readonly Type[] Walks = { typeof(zombie_01_walk), typeof(zombie02_walk), typeof(zombie3_walk), typeof(zombie4_walk),
 		typeof(zombie5_walk), typeof(zombie6_walk), typeof(zombie7_walk), typeof(zombie8_walk) };
 
-	public static GameObject Fx;	// blood, sparks, decals: a blank effect that goes after a second
+	// blood, sparks, decals: a blank effect that goes after a second
+	public static readonly GameObject Fx = Prefab("fx");
+	static PlayScene()
+	{
+		Add<MeshRenderer>(Fx);
+		Add<delteTimer>(Fx, d => d.DeleteTime = 1);
+	}
 	public static AudioClip Clip = AudioClip.Create("sound", 44100, 1, 44100, false);
 	public static Texture2D Tex = new Texture2D(1, 1);
 	public static Text Wave, Ammo, Cash, Score, Level, Exp, Health;
@@ -76,7 +82,7 @@ public static class PlayScene
 	public static Text Hud(string name) => Add<Text>(new GameObject(name));
 
 	// inspector fields by name; what is left unset gets a placeholder: bones are parts of the zombie, other objects the blank effect
-	static void Wire(Component c, GameObject bone, params object[] fields)
+	public static void Wire(Component c, GameObject bone, params object[] fields)
 	{
 		for (int i = 0; i < fields.Length; i += 2) c.GetType().GetField((string)fields[i]).SetValue(c, fields[i + 1]);
 		foreach (FieldInfo f in c.GetType().GetFields())
@@ -113,13 +119,23 @@ public static class PlayScene
 		return root;
 	}
 
+	// the voxel terrain along z and its chunk prefab of blocks, tagged "block", whose tops are the walking height
+	public static VoxelTerrain Terrain(GameObject scene, GameObject player, int length)
+	{
+		GameObject block = Prefab("block", "block");
+		Box(block, new Vector3(0, -1, 0), new Vector3(2, 2, 2));
+		Add<MeshRenderer>(block);
+		GameObject chunk = Prefab("chunk");
+		rebuildChuck builder = Add<rebuildChuck>(chunk);
+		foreach (FieldInfo f in typeof(rebuildChuck).GetFields().Where(f => f.FieldType == typeof(GameObject))) f.SetValue(builder, block);
+		return Add<VoxelTerrain>(Obj("voxel", scene, Vector3.zero), v => { v.Start_origin_block = Obj("origin", scene, Vector3.zero); v.Chapter_detector = chunk;
+			v.Player = v.Player_to_Path = player; v.Breite_x = 6; v.Länge_z = length; v.Tiefe_y = 6; v.Current_level = 1; });
+	}
+
 	public static void Build()
 	{
 		var scene = new GameObject("scene");
 		scene.SetActive(false);	// loaded first, woken together
-		Fx = Prefab("fx");
-		Add<MeshRenderer>(Fx);
-		Add<delteTimer>(Fx, d => d.DeleteTime = 1);
 		Wave = Hud("wave"); Ammo = Hud("ammo"); Cash = Hud("cash"); Score = Hud("score"); Level = Hud("level"); Exp = Hud("exp"); Health = Hud("health");
 
 		GameObject first = Obj("first start", scene, Vector3.zero);
@@ -183,15 +199,7 @@ public static class PlayScene
 		Add<load_Cash_value>(player, l => l.Cash_sign = Cash);
 		Add<Active_chuck>(player, a => a.AktivierungChuck_abstand = 30);
 
-		// the voxel terrain and its chunk prefab
-		GameObject block = Prefab("block", "block");
-		Box(block, new Vector3(0, -1, 0), new Vector3(2, 2, 2));
-		Add<MeshRenderer>(block);
-		GameObject chunk = Prefab("chunk");
-		rebuildChuck builder = Add<rebuildChuck>(chunk);
-		foreach (FieldInfo f in typeof(rebuildChuck).GetFields().Where(f => f.FieldType == typeof(GameObject))) f.SetValue(builder, block);
-		Add<VoxelTerrain>(Obj("voxel", scene, Vector3.zero), v => { v.Start_origin_block = Obj("origin", scene, Vector3.zero); v.Chapter_detector = chunk;
-			v.Player = v.Player_to_Path = player; v.Breite_x = 6; v.Länge_z = 60; v.Tiefe_y = 6; v.Current_level = 1; });
+		Terrain(scene, player, 60);
 
 		// the waves, a prefab for each zombie kind
 		Add<Zombie_spawn>(Obj("zombie spawn", scene, Vector3.zero), z => { z.wave_gui = Wave; z.cam = cam.gameObject;
