@@ -22,6 +22,9 @@ static class Scene
 
 	public static void Wake() => Root.SetActive(true);
 
+	// an object of the scene by name, before it wakes
+	public static GameObject Child(string name) => Root.transform.Cast<Transform>().First(t => t.name == name).gameObject;
+
 	public static GameObject Obj(string name, string tag = "Untagged") => PlayScene.Obj(name, Root, Vector3.zero, tag);
 
 	public static GameObject Obj(string name, Vector3 position, string tag = "Untagged") => PlayScene.Obj(name, Root, position, tag);

@@ -150,7 +150,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		[NonSerialized] Transform parentTransform;
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -181,6 +181,7 @@ namespace UnityEngine
 			children.Add(child);
 		}
 		public Transform root => parentTransform == null ? this : parentTransform.root;
+		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public Vector3 position
 		{

@@ -99,7 +99,9 @@ namespace UnityEngine
 					near = Math.Max(near, Math.Min(t1, t2));
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
-				if (near <= far)
+				bool inside = ray.origin.x > min.x && ray.origin.x < max.x && ray.origin.y > min.y && ray.origin.y < max.y && ray.origin.z > min.z && ray.origin.z < max.z;
+				// as in Unity, a ray that starts inside a collider doesn't hit it
+				if (near <= far && !inside)
 					hits.Add(new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near });
 			}
 			return hits.ToArray();
