@@ -66,10 +66,15 @@ static class Scene
 		return player;
 	}
 
-	public static zombie01_gore Zombie(Vector3 position, Zombie_spawn spawner)
+	// the lane over the terrain's middle blocks, at its walking height
+	public static Vector3 Ground(float z) => new Vector3(-2, GameObject.Find("voxel").GetComponent<VoxelTerrain>().Terrain_high[(int)z - 2], z);
+
+	// a zombie of kind 1, standing still unless walk
+	public static zombie01_gore Zombie(Vector3 position, Zombie_spawn spawner, bool walk = false)
 	{
 		var zombie = UnityEngine.Object.Instantiate(PlayScene.Zombie(1), position, Quaternion.identity).GetComponent<zombie01_gore>();
 		zombie.zombie_spawn = spawner.gameObject;
+		zombie.GetComponent<zombie_01_walk>().enabled = walk;
 		return zombie;
 	}
 
@@ -113,6 +118,7 @@ static class Scene
 		GameObject bullet = PlayScene.Prefab("bullet");
 		PlayScene.Box(bullet, Vector3.zero, new Vector3(0.1f, 0.1f, 1.5f), true);
 		PlayScene.Wire(bullet.AddComponent<bullet>(), null, "Bullet_Speed", 1.5f);
+		bullet.tag = "bullet";
 		return bullet;
 	}
 
