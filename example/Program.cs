@@ -12,9 +12,9 @@ public static class PlayScene
 	// the on-screen controls, tagged as Inputs reads them
 	public static readonly string[] Controls = { "oben", "unten", "links", "rechts", "hitoben", "hitunten", "reload",
 		"inventory", "Close_inventory", "slot1", "slot2", "slot3", "slot4", "menu", "watchadd" };
-	static readonly Type[] Gores = { typeof(zombie01_gore), typeof(zobmie2_gore), typeof(zombie3_gore), typeof(zombie4_gore),
+	public static readonly Type[] Gores = { typeof(zombie01_gore), typeof(zobmie2_gore), typeof(zombie3_gore), typeof(zombie4_gore),
 		typeof(zombie5_gore), typeof(zombie6_gore), typeof(zombie7_gore), typeof(zombie8_gore) };
-	static readonly Type[] Walks = { typeof(zombie_01_walk), typeof(zombie02_walk), typeof(zombie3_walk), typeof(zombie4_walk),
+	public static readonly Type[] Walks = { typeof(zombie_01_walk), typeof(zombie02_walk), typeof(zombie3_walk), typeof(zombie4_walk),
 		typeof(zombie5_walk), typeof(zombie6_walk), typeof(zombie7_walk), typeof(zombie8_walk) };
 
 	// blood, sparks, decals: a blank effect that goes after a second
@@ -98,13 +98,14 @@ public static class PlayScene
 	public static GameObject Zombie(int kind)
 	{
 		GameObject root = Prefab("zombie" + kind, "zombie" + kind);
-		Add<CharacterController>(root, c => c.center = new Vector3(0, 1, 0));
+		float feet = kind == 3 || kind == 8 ? 2 : 0;	// their walk scripts keep them 2 below the ground
+		Add<CharacterController>(root, c => c.center = new Vector3(0, feet + 1, 0));
 		Animator animator = Add<Animator>(root);
 		Add<Gore_delete_rig>(root, g => { g.Colliderr = new SphereCollider[0]; g.Physic_Rig = new Rigidbody[0]; });
-		GameObject head = Obj("head", root, new Vector3(0, 1.75f, 0), "zombie" + kind + "_head");
-		GameObject body = Obj("body", root, new Vector3(0, 0.75f, 0), "zombie" + kind + "_body");
-		GameObject hand = Obj("hand", root, new Vector3(0, 1.2f, 2.5f), "hand");
-		GameObject bone = Obj("Bone", root, new Vector3(0, 1, 0));
+		GameObject head = Obj("head", root, new Vector3(0, feet + 1.75f, 0), "zombie" + kind + "_head");
+		GameObject body = Obj("body", root, new Vector3(0, feet + 0.75f, 0), "zombie" + kind + "_body");
+		GameObject hand = Obj("hand", root, new Vector3(0, feet + 1.2f, 2.5f), "hand");
+		GameObject bone = Obj("Bone", root, new Vector3(0, feet + 1, 0));
 		var skin = Add<SkinnedMeshRenderer>(Obj("skin", root, Vector3.zero), s => s.sharedMaterials = new Material[7]);
 		Add<Send_to_parent>(head, s => s.Parent_zombie_part = root);
 		Add<Send_to_parent>(body, s => s.Parent_zombie_part = root);

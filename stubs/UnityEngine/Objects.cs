@@ -81,6 +81,7 @@ namespace UnityEngine
 			return c;
 		}
 
+		public Component GetComponent(Type type) => components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
 		public T GetComponent<T>()
 		{
 			foreach (Component c in components)
