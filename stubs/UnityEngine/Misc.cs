@@ -20,7 +20,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public Material[] sharedMaterials { get; set; } = new Material[0];
 		[NonSerialized] bool ownMaterials;
 
@@ -37,9 +36,8 @@ namespace UnityEngine
 				}
 				return sharedMaterials;
 			}
-			set { sharedMaterials = value; ownMaterials = true; }
 		}
-		public Material material { get => materials[0]; set => materials = new[] { value }; }
+		public Material material => materials[0];
 	}
 
 	public class MeshRenderer : Renderer { }

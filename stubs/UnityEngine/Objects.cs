@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => !IsNull(o);
 		public override bool Equals(object o) => o is Object u ? this == u : o == null && IsNull(this);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 			=> (T)Engine.Instantiate(original, position, rotation);
