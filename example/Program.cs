@@ -19,10 +19,13 @@ public static class PlayScene
 
 	// blood, sparks, decals: a blank effect that goes after a second
 	public static readonly GameObject Fx = Prefab("fx");
+	// a cut off head or body, with the bones that the gore scripts find in it by path
+	public static readonly GameObject Piece = Prefab("piece");
 	static PlayScene()
 	{
 		Add<MeshRenderer>(Fx);
 		Add<delteTimer>(Fx, d => d.DeleteTime = 1);
+		Obj("Bone_003", Obj("Bone_001", Obj("Bone", Obj("Human_001", Piece, Vector3.zero), Vector3.zero), Vector3.zero), Vector3.zero);
 	}
 	public static AudioClip Clip = AudioClip.Create("sound", 44100, 1, 44100, false);
 	public static Texture2D Tex = new Texture2D(1, 1);
@@ -114,7 +117,7 @@ public static class PlayScene
 		Wire(root.AddComponent(Gores[kind - 1]), bone, "z_health", 60, "Reward_by_killing", 25, "score_by_killing", 10,
 			"Zombie_skin_parts", skin, "Zombie_animator", animator, "Head_collider", Box(head, Vector3.zero, Vector3.one * 0.5f),
 			"Body_collider", Box(body, Vector3.zero, new Vector3(0.8f, 1.5f, 0.6f)), "BLood_Decals", new[] { Tex, Tex, Tex, Tex, Tex },
-			"Each_zombie_bone", new[] { bone });
+			"Each_zombie_bone", new[] { bone }, "Head", Piece, "Body", Piece, "Head_burn", Piece, "Body_burn", Piece);
 		Wire(root.AddComponent(Walks[kind - 1]), bone, "zombie_controller", animator, "Hands", new[] { hand },
 			"CharakterJoints", new CharacterJoint[0], "Delay_till_attack_ready", 0.5f);
 		return root;

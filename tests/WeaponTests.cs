@@ -54,6 +54,24 @@ public class WeaponTests
 		PlayerPrefs.SetInt("m79ammo", 2);
 		refresh.UpdateAmmoStatus();
 		Assert.Equal("0 / 2", m79.Current_ammo_text.text);
+
+		// the other guns fire from their magazines too
+		Fires(p => Scene.Gun<k98>(p, "sniperammo", Scene.Bullet(), "Magazine_size", 5, "Schaden", 50));
+		Fires(p => Scene.Gun<ksg>(p, "shotgunammo", Scene.Bullet(), "Magazine_size", 5, "Schaden", 50));
+		Fires(p => Scene.Gun<usas>(p, "gasammo", Scene.Bullet(), "Magazine_size", 5, "Schaden", 50, "Anzahl_schüsse", 3));
+		Fires(p => Scene.Gun<flameThrower>(p, "gasammo", Scene.Bullet(), "Magazine_size", 5));
+		Fires(p => Scene.Gun<law>(p, "lawammo", Scene.Bullet(), "Magazine_size", 5));
+	}
+
+	static void Fires(System.Func<GameObject, MonoBehaviour> gunOf)
+	{
+		Scene.Fresh();
+		MonoBehaviour gun = gunOf(Scene.Player(Vector3.zero));
+		Scene.Wake();
+		Scene.Hold("hitunten");
+		Engine.Frame();
+		Assert.Equal(4, gun.GetType().GetField("Magazine").GetValue(gun));
+		Assert.NotEmpty(Shots());
 	}
 
 	[Fact]
@@ -81,7 +99,7 @@ public class WeaponTests
 		GameObject player = Scene.World(out Zombie_spawn spawner);
 		GameObject blade = PlayScene.Obj("blade", player, new Vector3(0, 1, 1));
 		PlayScene.Box(blade, Vector3.zero, Vector3.one * 0.5f, true);
-		BerserkerDmg damage = blade.Add<BerserkerDmg>(b => PlayScene.Wire(b, null, "schaden", 25));
+		BerserkerDmg damage = blade.Add<BerserkerDmg>(b => PlayScene.Wire(b, null, "schaden", 40));
 		var knife = PlayScene.Obj("knife", player, Vector3.zero).Add<fatblade>(f => PlayScene.Wire(f, null, "ammoGui", Scene.Text(), "Munition_Cout", Scene.Text(),
 			"Player_animator", player.Add<Animator>(), "BerserkerDmgScript", blade));
 		Scene.Wake();
@@ -95,7 +113,13 @@ public class WeaponTests
 		Assert.Equal(3, player.GetComponent<Animator>().GetInteger("knife"));
 		blade.transform.position = zombie.transform.position + new Vector3(0, 0.75f, 0);
 		Engine.Frame();
-		Assert.Equal(35, zombie.z_health);
+		Assert.Equal(20, zombie.z_health);
+
+		// the head comes off: the cut piece's bone now sits in the zombie
+		blade.transform.position = zombie.transform.position + new Vector3(0, 1.75f, 0);
+		Engine.Frame();
+		Assert.Equal(-20, zombie.z_health);
+		Assert.Contains("Bone_003", zombie.Bone_Head_Spawn_on_zombie.transform.Cast<Transform>().Select(t => t.name));
 	}
 
 	[Fact]
