@@ -89,11 +89,7 @@ namespace UnityEngine
 				messages[(type, message)] = method;
 			}
 			if (method == null) return;
-			try
-			{
-				object result = method.Invoke(b, args);
-				if (result is IEnumerator routine) b.StartCoroutine(routine);
-			}
+			try { method.Invoke(b, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 

@@ -58,7 +58,6 @@ namespace UnityEngine
 			Engine.Register(c);
 		}
 
-		public GameObject gameObject => this;
 		public bool activeSelf => selfActive;
 		public bool activeInHierarchy => selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		[Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
@@ -112,7 +111,7 @@ namespace UnityEngine
 		[NonSerialized] internal GameObject go;
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
-		public string tag { get => go.tag; set => go.tag = value; }
+		public string tag => go.tag;
 		public override string name { get => go.name; set => go.name = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
 	}
