@@ -63,8 +63,9 @@ namespace UnityEngine
 
 			Contacts();
 
-			foreach (var d in destroys.ToArray())
-				if (time >= d.at - 1e-4f) { destroys.Remove(d); DestroyNow(d.obj); }
+			var due = destroys.FindAll(d => time >= d.at - 1e-4f);
+			destroys.RemoveAll(d => time >= d.at - 1e-4f);
+			due.ForEach(d => DestroyNow(d.obj));
 		}
 
 		static bool Live(MonoBehaviour b) => !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.isAsset;
