@@ -122,6 +122,15 @@ static class Scene
 		return bullet;
 	}
 
+	// a fresh world with a zombie standing on the lane at z
+	public static zombie01_gore StandingZombie(float z)
+	{
+		Fresh();
+		World(out Zombie_spawn spawner);
+		Wake();
+		return Zombie(Ground(z), spawner);
+	}
+
 	// the named controls held down, as fingers on the screen
 	public static void Hold(params string[] controls)
 		=> Input.touches = controls.Select(c => new Touch { position = PlayScene.Pixel(Array.IndexOf(PlayScene.Controls, c)) }).ToArray();

@@ -125,10 +125,7 @@ public class WeaponTests
 	[Fact]
 	public void A_bullet_flies_into_a_zombie_and_hurts_it()
 	{
-		Scene.Fresh();
-		Scene.World(out Zombie_spawn spawner);
-		Scene.Wake();
-		zombie01_gore zombie = Scene.Zombie(Scene.Ground(40), spawner);
+		zombie01_gore zombie = Scene.StandingZombie(40);
 		GameObject shot = Object.Instantiate(Scene.Bullet(), zombie.transform.position + new Vector3(0, 1, -10), Quaternion.identity);
 		shot.GetComponent<bullet>().Damage = 20;
 		Engine.Frame();
@@ -142,10 +139,7 @@ public class WeaponTests
 	[Fact]
 	public void Bullets_count_head_hits_double_are_stopped_by_vests_and_blocks()
 	{
-		Scene.Fresh();
-		Scene.World(out Zombie_spawn spawner);
-		Scene.Wake();
-		zombie01_gore zombie = Scene.Zombie(Scene.Ground(40), spawner);
+		zombie01_gore zombie = Scene.StandingZombie(40);
 		void Shoot(float height, float damage)
 		{
 			Object.Instantiate(Scene.Bullet(), zombie.transform.position + new Vector3(0, height, -6), Quaternion.identity).GetComponent<bullet>().Damage = damage;

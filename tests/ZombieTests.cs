@@ -69,10 +69,8 @@ public class ZombieTests
 	[Fact]
 	public void A_kill_pays_once_however_the_zombie_is_hit_after()
 	{
-		Scene.Fresh();
-		Scene.World(out Zombie_spawn spawner);
-		Scene.Wake();
-		zombie01_gore zombie = Scene.Zombie(Scene.Ground(30), spawner);
+		zombie01_gore zombie = Scene.StandingZombie(30);
+		Zombie_spawn spawner = zombie.zombie_spawn.GetComponent<Zombie_spawn>();
 		Engine.Frame();
 		zombie.Head_damage(30, true, false);
 		Assert.Equal(0, PlayerPrefs.GetInt("money"));
