@@ -69,12 +69,12 @@ static class Scene
 	// the lane over the terrain's middle blocks, at its walking height
 	public static Vector3 Ground(float z) => new Vector3(-2, GameObject.Find("voxel").GetComponent<VoxelTerrain>().Terrain_high[(int)z - 2], z);
 
-	// a zombie of kind 1, standing still unless walk
-	public static zombie01_gore Zombie(Vector3 position, Zombie_spawn spawner, bool walk = false)
+	// a zombie of kind 1, standing still
+	public static zombie01_gore Zombie(Vector3 position, Zombie_spawn spawner)
 	{
 		var zombie = UnityEngine.Object.Instantiate(PlayScene.Zombie(1), position, Quaternion.identity).GetComponent<zombie01_gore>();
 		zombie.zombie_spawn = spawner.gameObject;
-		zombie.GetComponent<zombie_01_walk>().enabled = walk;
+		zombie.GetComponent<zombie_01_walk>().enabled = false;
 		return zombie;
 	}
 
