@@ -44,7 +44,7 @@ public class SkillsTests
 	public void Skills_take_effect_on_the_weapons_and_the_player()
 	{
 		Scene.Fresh();
-		PlayerPrefs.SetInt("magazinesize", 100);
+		PlayerPrefs.SetInt("magazinesize", 50);
 		PlayerPrefs.SetInt("firerate", 20);
 		PlayerPrefs.SetInt("firespread", 50);
 		PlayerPrefs.SetInt("reloadspeed", 40);
@@ -52,16 +52,18 @@ public class SkillsTests
 		PlayerPrefs.SetInt("health", 10);
 		GameObject player = Scene.World(out _);
 		var pistol = Scene.Gun<weapon_1911>(player, "pistolammo", Scene.Bullet(), "Magazine_size", 10, "Fire_rate", 1f, "Fire_spread", 2f);
-		var usas = Scene.Gun<usas>(player, "gasammo", Scene.Bullet(), "Magazine_size", 10);
+		var usas = Scene.Gun<usas>(player, "gasammo", Scene.Bullet(), "Magazine_size", 10, "Fire_rate", 1f, "Fire_spread", 2f);
 		var walk = player.Add<playerWalk>(p => { p.Walk_speed = 0.1f; p.Health_gui = Scene.Text(); p.Lost_gui = Scene.Obj("lost"); });
 		Scene.Wake();
 		Engine.Frame();
 
-		Assert.Equal(20, pistol.Magazine_size);
+		Assert.Equal(15, pistol.Magazine_size);
 		Assert.Equal(0.8f, pistol.Fire_rate, 4);
 		Assert.Equal(1f, pistol.Fire_spread, 4);
 		Assert.Equal(1.4f, player.GetComponent<Animator>().GetFloat("reloadspeed"), 4);
-		Assert.Equal(20, usas.Magazine_size);
+		Assert.Equal(15, usas.Magazine_size);
+		Assert.Equal(0.8f, usas.Fire_rate, 4);
+		Assert.Equal(1f, usas.Fire_spread, 4);
 		Assert.Equal(0.15f, walk.Walk_speed, 4);
 		Assert.Equal(385, walk.Health);
 		Assert.Equal("385", walk.Health_gui.text);

@@ -60,9 +60,9 @@ public class usas : MonoBehaviour
     {
         player = GameObject.Find("Spieler");
         Bullets = PlayerPrefs.GetInt(MunitionType);
-        Magazine_size = Magazine_size + Magazine_size * (PlayerPrefs.GetInt("magazinesize") / 100);
-        Fire_rate = Fire_rate + Fire_rate * (PlayerPrefs.GetInt("firerate") / 100);
-        Fire_spread = Fire_spread - Fire_spread * (PlayerPrefs.GetInt("firespread") / 100);
+        Magazine_size = (int)(Magazine_size + Magazine_size * (PlayerPrefs.GetInt("magazinesize") / 100f));
+        Fire_rate = Fire_rate - Fire_rate * (PlayerPrefs.GetInt("firerate") / 100f);
+        Fire_spread = Fire_spread - Fire_spread * (PlayerPrefs.GetInt("firespread") / 100f);
         Magazine = Magazine_size;
         Shoot_position.transform.localPosition = weaponShoot_Posi;
         Shoot_position.transform.localEulerAngles = weaponShoot_Qua;
