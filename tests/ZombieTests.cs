@@ -169,6 +169,7 @@ public class ZombieTests
 		Assert.Equal(new[] { 2f, 2f, 4f, 4f }, terrain.Terrain_lenght.Take(4));
 		Assert.All(terrain.Terrain_high, h => Assert.Equal(0, h % 2));
 		Assert.Equal(chunks.ChuckBegin.Count, chunks.BuildedChucks.Count);
+		Assert.Equal(chunks.ChuckBegin.Skip(1), chunks.ChuckEnd.SkipLast(1));
 		Assert.Empty(Blocks());
 
 		Engine.Run(0.3f);
@@ -176,6 +177,11 @@ public class ZombieTests
 		Assert.DoesNotContain(Blocks(), z => z > 80);
 		Assert.All(GameObject.FindGameObjectsWithTag("block").Where(b => b.transform.position.z == 20 && b.transform.position.x == -2),
 			b => Assert.True(b.transform.position.y <= terrain.Terrain_high[18]));
+
+		// the first chunk (0-20) begins 45 behind, but its end is within the window: it stays
+		player.transform.position = new Vector3(-2, 0, 45);
+		Engine.Run(0.3f);
+		Assert.Contains(2f, Blocks());
 	}
 
 	[Fact]

@@ -202,6 +202,7 @@ public class VoxelTerrain : MonoBehaviour
         {
             //Chapter Detector
             BuildedBlocks += 2;
+            CurrentBuildedBlocks += 2;
             Current_posi += new Vector3(0, 0, 2);
             Terrain_lenght.Add(Current_posi.z);
             Terrain_high.Add(high + Start_origin_block.transform.position.y);
