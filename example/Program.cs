@@ -19,13 +19,10 @@ public static class PlayScene
 
 	// blood, sparks, decals: a blank effect that goes after a second
 	public static readonly GameObject Fx = Prefab("fx");
-	// a cut off head or body, with the bones that the gore scripts find in it by path
-	public static readonly GameObject Piece = Prefab("piece");
 	static PlayScene()
 	{
 		Add<MeshRenderer>(Fx);
 		Add<delteTimer>(Fx, d => d.DeleteTime = 1);
-		Obj("Bone_003", Obj("Bone_001", Obj("Bone", Obj("Human_001", Piece, Vector3.zero), Vector3.zero), Vector3.zero), Vector3.zero);
 	}
 	public static AudioClip Clip = AudioClip.Create("sound", 44100, 1, 44100, false);
 	public static Texture2D Tex = new Texture2D(1, 1);
@@ -97,6 +94,16 @@ public static class PlayScene
 		}
 	}
 
+	// a cut off head or body of kind 1-8, with the bones that its gore script finds in it by path
+	public static GameObject Piece(int kind)
+	{
+		GameObject piece = Prefab("piece"), parent = piece;
+		string path = kind == 1 ? "Human_001/Bone/Bone_001/Bone_003" : kind <= 6 ? "zombie_0" + kind + "/Human_001/Bone/Bone_001/Bone_003"
+			: kind == 7 ? "pedobear/Armature/Bone/Bone_001/Bone_010" : "drSatan/Armature/Bone/Bone_001/Bone_006";
+		foreach (string name in path.Split('/')) parent = Obj(name, parent, Vector3.zero);
+		return piece;
+	}
+
 	// a zombie of kind 1-8: walk and gore scripts, head and body to hit, hands that hurt, a skin to bleed on
 	public static GameObject Zombie(int kind)
 	{
@@ -112,12 +119,13 @@ public static class PlayScene
 		var skin = Add<SkinnedMeshRenderer>(Obj("skin", root, Vector3.zero), s => s.sharedMaterials = new Material[7]);
 		Add<Send_to_parent>(head, s => s.Parent_zombie_part = root);
 		Add<Send_to_parent>(body, s => s.Parent_zombie_part = root);
+		GameObject piece = Piece(kind);
 		Add<Hand_Hit>(hand, h => { h.Blood_Flow = Fx; h.Schaden_Hand = 25; h.sound_HItted_player = Clip; });
 		Box(hand, Vector3.zero, new Vector3(0.4f, 0.4f, 5), true).enabled = false;
 		Wire(root.AddComponent(Gores[kind - 1]), bone, "z_health", 60, "Reward_by_killing", 25, "score_by_killing", 10,
 			"Zombie_skin_parts", skin, "Zombie_animator", animator, "Head_collider", Box(head, Vector3.zero, Vector3.one * 0.5f),
 			"Body_collider", Box(body, Vector3.zero, new Vector3(0.8f, 1.5f, 0.6f)), "BLood_Decals", new[] { Tex, Tex, Tex, Tex, Tex },
-			"Each_zombie_bone", new[] { bone }, "Head", Piece, "Body", Piece, "Head_burn", Piece, "Body_burn", Piece);
+			"Each_zombie_bone", new[] { bone }, "Head", piece, "Body", piece, "Head_burn", piece, "Body_burn", piece);
 		Wire(root.AddComponent(Walks[kind - 1]), bone, "zombie_controller", animator, "Hands", new[] { hand },
 			"CharakterJoints", new CharacterJoint[0], "Delay_till_attack_ready", 0.5f);
 		return root;

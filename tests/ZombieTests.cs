@@ -67,6 +67,32 @@ public class ZombieTests
 	}
 
 	[Fact]
+	public void A_cut_kills_every_kind_and_takes_its_bone_out_of_the_cut_piece()
+	{
+		for (int kind = 1; kind <= 8; kind++)
+			foreach ((string part, bool burnt) in new[] { ("Head_damage", false), ("body_damage", false), ("body_damage", true) })
+			{
+				Scene.Fresh();
+				Scene.World(out Zombie_spawn spawner);
+				Scene.Wake();
+				GameObject zombie = Object.Instantiate(PlayScene.Zombie(kind), Scene.Ground(30), Quaternion.identity);
+				Component gore = Gore(zombie, spawner);
+				Engine.Frame();
+
+				if (burnt) Hit(gore, "Burn_damage");
+				Hit(gore, part, 100, true, true);
+				Engine.Frame();
+				Assert.Equal(25, PlayerPrefs.GetInt("money"));
+				float z = zombie.transform.position.z;
+				Engine.Run(1);
+				Assert.True(z == zombie.transform.position.z, part + " zombie" + kind + " walks on");
+				// the bone that the script found by its path has left the cut piece, which is named by a number
+				Transform cut = GameObject.Find(kind == 7 ? "Bone_010" : kind == 8 ? "Bone_006" : "Bone_003").transform;
+				Assert.False(int.TryParse(cut.root.name, out _), part + " zombie" + kind);
+			}
+	}
+
+	[Fact]
 	public void A_kill_pays_once_however_the_zombie_is_hit_after()
 	{
 		zombie01_gore zombie = Scene.StandingZombie(30);

@@ -114,7 +114,7 @@ public class zombie5_gore : MonoBehaviour
 				U = Random . Range (1, 100000);
 				full = X + Y + Z + U;
 				dismembered_body . transform . name = full . ToString ();
-				GameObject Bone_in_zombie = GameObject . Find (full . ToString () + "zombie_05/Human_001/Bone/Bone_001/Bone_003");
+				GameObject Bone_in_zombie = GameObject . Find (full . ToString () + "/zombie_05/Human_001/Bone/Bone_001/Bone_003");
 				Bone_in_zombie . transform . parent = Head_spawn_bone.transform;
 				Bone_in_zombie . transform . localPosition = new Vector3 (-1.96383F, 9.685755E-08F, 0);
 
@@ -189,7 +189,7 @@ public class zombie5_gore : MonoBehaviour
 					U = Random . Range (1, 10000);
 					full = X + Y + Z + U;
 					dismembered_body . transform . name = full . ToString ();
-					Bone_in_Body = GameObject . Find (full . ToString () + "zombie_05/Human_001/Bone");
+					Bone_in_Body = GameObject . Find (full . ToString () + "/zombie_05/Human_001/Bone");
 					Bone_in_Body . transform . parent = Body_spawn_bone.transform;
 					Bone_in_Body . transform . localPosition = new Vector3 (0.28F, 0, -0.54F);
 					Bone_in_Body . transform . localEulerAngles = new Vector3 (90.00001F, 0, -100.00001F);
@@ -205,7 +205,7 @@ public class zombie5_gore : MonoBehaviour
 					U = Random . Range (1, 10000);
 					full = X + Y + Z + U;
 					Burn_body . transform . name = full . ToString ();
-					Bone_in_Body = GameObject . Find (full . ToString () + "zombie_05/Human_001/Bone");
+					Bone_in_Body = GameObject . Find (full . ToString () + "/zombie_05/Human_001/Bone");
 					Bone_in_Body . transform . parent = Body_spawn_bone.transform;
 					Bone_in_Body . transform . localPosition = new Vector3 (0.6312829F, 0, -0.05674219F);
 					Bone_in_Body . transform . localEulerAngles = new Vector3 (90.00001F, 0, -90.00001F);

@@ -127,7 +127,7 @@ public class zombie7_gore : MonoBehaviour
 
         cutted_head.transform.name = ran_all.ToString();
 
-        GameObject head_in_zombie = UnityEngine.GameObject.Find(ran_all.ToString() + "pedobear/Armature/Bone/Bone_001/Bone_010");
+        GameObject head_in_zombie = UnityEngine.GameObject.Find(ran_all.ToString() + "/pedobear/Armature/Bone/Bone_001/Bone_010");
         head_in_zombie.transform.parent = Head_spawn_bone.transform;
         head_in_zombie.transform.localPosition = new Vector3(-1.96383f, 9.685755e-08f, 0.0f);
         head_in_zombie.transform.parent = null;
@@ -208,7 +208,7 @@ public class zombie7_gore : MonoBehaviour
 
           cutted_body.transform.name = ran_all.ToString();
 
-          Bone_in_Body = UnityEngine.GameObject.Find(ran_all.ToString() + "pedobear/Armature/Bone/Bone_001");
+          Bone_in_Body = UnityEngine.GameObject.Find(ran_all.ToString() + "/pedobear/Armature/Bone/Bone_001");
           Bone_in_Body.transform.parent = Body_spawn_bone.transform;
           Bone_in_Body.transform.localPosition = new Vector3(-2.143256f, 0.0000001689924f, 3.988316e-08f);
           Bone_in_Body.transform.localEulerAngles = new Vector3(0, -0.322f, -8);
@@ -229,7 +229,7 @@ public class zombie7_gore : MonoBehaviour
 
           cutted_body.transform.name = ran_all.ToString();
 
-          Bone_in_Body = UnityEngine.GameObject.Find(ran_all.ToString() + "pedobear/Armature/Bone/Bone_001");
+          Bone_in_Body = UnityEngine.GameObject.Find(ran_all.ToString() + "/pedobear/Armature/Bone/Bone_001");
           Bone_in_Body.transform.parent = Body_spawn_bone.transform;
           Bone_in_Body.transform.localPosition = new Vector3(-2.143256f, 0.0000001689924f, 3.988316e-08f);
           Bone_in_Body.transform.localEulerAngles = new Vector3(0, -0.322f, -8);

@@ -109,7 +109,7 @@ public class zombie3_gore : MonoBehaviour {
 				
 				Head_to_spawn.transform.name = Random_name_together.ToString();
 				
-				GameObject Head_bone = GameObject.Find(Random_name_together.ToString() +"zombie_03/Human_001/Bone/Bone_001/Bone_003");
+				GameObject Head_bone = GameObject.Find(Random_name_together.ToString() +"/zombie_03/Human_001/Bone/Bone_001/Bone_003");
 				Head_bone.transform.parent = Head_spawn_bone.transform;
 				Head_bone.transform.localPosition = new Vector3(-1.96383f,9.685755E-08f,0);
 				
@@ -199,7 +199,7 @@ public class zombie3_gore : MonoBehaviour {
 					
 					Body_spawned.transform.name = Random_name_together.ToString();
 					
-					Bone_in_spawned = GameObject.Find(Random_name_together.ToString() +"zombie_03/Human_001/Bone");
+					Bone_in_spawned = GameObject.Find(Random_name_together.ToString() +"/zombie_03/Human_001/Bone");
 					Bone_in_spawned.transform.parent = Body_spawn_bone.transform;
 					Bone_in_spawned.transform.localPosition = new Vector3(0.6312829f,0,-0.05674219f);
 					Bone_in_spawned.transform.localEulerAngles= new Vector3(90.00001f,0,-164.198f);
@@ -217,7 +217,7 @@ public class zombie3_gore : MonoBehaviour {
 					
 					Body_spawned.transform.name = Random_name_together.ToString();
 
-					Bone_in_spawned = GameObject.Find(Random_name_together.ToString() +"zombie_03/Human_001/Bone");
+					Bone_in_spawned = GameObject.Find(Random_name_together.ToString() +"/zombie_03/Human_001/Bone");
 					Bone_in_spawned.transform.parent = Body_spawn_bone.transform;
 					Bone_in_spawned.transform.localPosition = new Vector3(0.6312829f,0,-0.05674219f);
 					Bone_in_spawned.transform.localEulerAngles= new Vector3(90.00001f,0,-164.198f);

@@ -128,8 +128,8 @@ public class zombie6_gore : MonoBehaviour {
 
                 hb.transform.name = Random_Number_plus.ToString();
 
-                GameObject Bone_in_Head4 = GameObject.Find(Random_Number_plus.ToString() + "zombie_06/Human_001/Bone/Bone_001/Bone_003");
-                Bone_in_Head4.transform.parent = Bone_in_Head4.transform;
+                GameObject Bone_in_Head4 = GameObject.Find(Random_Number_plus.ToString() + "/zombie_06/Human_001/Bone/Bone_001/Bone_003");
+                Bone_in_Head4.transform.parent = Head_spawn_bone.transform;
                 Bone_in_Head4.transform.localPosition = new Vector3(-1.96383f, 9.685755e-08f, 0);
 
                 GameObject blood2 = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
@@ -208,7 +208,7 @@ public class zombie6_gore : MonoBehaviour {
 
                     b.transform.name = Random_Number_plus.ToString();
 
-                    Bone_in_Body = GameObject.Find(Random_Number_plus.ToString() + "zombie_06/Human_001/Bone");
+                    Bone_in_Body = GameObject.Find(Random_Number_plus.ToString() + "/zombie_06/Human_001/Bone");
                     Bone_in_Body.transform.parent = Body_spawn_bone.transform;
                     Bone_in_Body.transform.localPosition = new Vector3(0.28f, 0f, -0.54f);
                     Bone_in_Body.transform.localEulerAngles = new Vector3(90.00001f, 0f, -100.00001f);
@@ -228,7 +228,7 @@ public class zombie6_gore : MonoBehaviour {
 
                     b.transform.name = Random_Number_plus.ToString();
 
-                    Bone_in_Body = GameObject.Find(Random_Number_plus.ToString() + "zombie_06/Human_001/Bone");
+                    Bone_in_Body = GameObject.Find(Random_Number_plus.ToString() + "/zombie_06/Human_001/Bone");
                     Bone_in_Body.transform.parent = Body_spawn_bone.transform;
                     Bone_in_Body.transform.localPosition = new Vector3(0.6312829f, 0f, -0.05674219f);
                     Bone_in_Body.transform.localEulerAngles = new Vector3(90.00001f, 0f, -90.00001f);

@@ -156,7 +156,7 @@ public class zombie4_gore : MonoBehaviour {
 						myHead.transform.name = final_number.ToString();
 
 						//-------Parent head to bone------
-						GameObject bone_of_head = GameObject.Find(final_number.ToString()+"zombie_04/Human_001/Bone/Bone_001/Bone_003");
+						GameObject bone_of_head = GameObject.Find(final_number.ToString()+"/zombie_04/Human_001/Bone/Bone_001/Bone_003");
 
 						bone_of_head.transform.parent = Head_spawn_bone.transform;
 						bone_of_head.transform.localPosition= new Vector3(-1.96383f,1.157292e-07f,0);
@@ -273,7 +273,7 @@ public class zombie4_gore : MonoBehaviour {
 						cuted_main.transform.name = final_number.ToString();
 
 						//-------parent to boones	
-						Bone_in_Body = GameObject.Find(final_number.ToString()+"zombie_04/Human_001/Bone");
+						Bone_in_Body = GameObject.Find(final_number.ToString()+"/zombie_04/Human_001/Bone");
 						
 						Bone_in_Body.transform.parent = Body_spawn_bone.transform;
 						Bone_in_Body.transform.localPosition = new Vector3(0.28f,0,-0.54f);
@@ -304,7 +304,7 @@ public class zombie4_gore : MonoBehaviour {
 						cuted_main2.transform.name = final_number.ToString();
 
 						//--------parent to bone--------
-						Bone_in_Body = GameObject.Find(final_number.ToString()+"zombie_04/Human_001/Bone");
+						Bone_in_Body = GameObject.Find(final_number.ToString()+"/zombie_04/Human_001/Bone");
 						Bone_in_Body.transform.parent = Body_spawn_bone.transform;
 						Bone_in_Body.transform.localPosition = new Vector3(0.6312829f,0,-0.05674219f);
 						Bone_in_Body.transform.localEulerAngles =  new Vector3(90.00001f,0.0f,-90.00001f); 

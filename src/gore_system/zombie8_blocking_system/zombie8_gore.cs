@@ -116,7 +116,7 @@ public class zombie8_gore : MonoBehaviour {
 
 				myHead.transform.name = int_Add.ToString();
 
-				GameObject Neck_in_Head = GameObject.Find (int_Add.ToString() + "drSatan/Armature/Bone/Bone_001/Bone_006") as GameObject;
+				GameObject Neck_in_Head = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001/Bone_006") as GameObject;
 				Neck_in_Head.transform.parent = Head_spawn_bone.transform;
 				Neck_in_Head.transform.localPosition = new Vector3(-1.292618f, 0.0000000992441f, 0.06155326f);
 				GameObject fireInstance2 = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position,  Head_bust_postion_bone.transform.rotation) as GameObject;
@@ -203,7 +203,7 @@ public class zombie8_gore : MonoBehaviour {
 
 					cloned_body_part.transform.name = int_Add.ToString();
 
-					Bone_in_Body = GameObject.Find (int_Add.ToString() + "drSatan/Armature/Bone/Bone_001") as GameObject;
+					Bone_in_Body = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001") as GameObject;
 					Bone_in_Body.transform.parent = Body_spawn_bone.transform;
 					Bone_in_Body.transform.localPosition = new Vector3(-1.110796f, 0.00000008386277f, 0f);
 					Bone_in_Body.transform.localEulerAngles = new Vector3(-0.403f, 0f, -0.147f);
@@ -220,7 +220,7 @@ public class zombie8_gore : MonoBehaviour {
 					
 					cloned_body_part.transform.name = int_Add.ToString();
 					
-					Bone_in_Body = GameObject.Find (int_Add.ToString() + "drSatan/Armature/Bone/Bone_001") as GameObject;
+					Bone_in_Body = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001") as GameObject;
 					Bone_in_Body.transform.parent = Body_spawn_bone.transform;
 					Bone_in_Body.transform.localPosition = new Vector3(-1.110796f, 0.00000008386277f, 0f);
 					Bone_in_Body.transform.localEulerAngles = new Vector3(-0.403f, 0f, -0.147f);

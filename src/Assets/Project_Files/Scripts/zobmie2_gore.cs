@@ -114,7 +114,7 @@ public class zobmie2_gore : MonoBehaviour
                 int ramdom4 = Random.Range(1, 100000);
                 int number = ramdom1 + ramdom2 + ramdom3 + ramdom4;
                 Create_zombie.transform.name = number.ToString();
-                GameObject bone_for_Head = GameObject.Find(number.ToString() + "zombie_02/Human_001/Bone/Bone_001/Bone_003");
+                GameObject bone_for_Head = GameObject.Find(number.ToString() + "/zombie_02/Human_001/Bone/Bone_001/Bone_003");
                 bone_for_Head.transform.parent = Head_spawn_bone.transform;
                 bone_for_Head.transform.localPosition = new Vector3(-1.96383f, 9.685755e-08f, 0);
 
@@ -195,7 +195,7 @@ public class zobmie2_gore : MonoBehaviour
                     int ramdom4 = Random.Range(1, 10000);
                     int number = ramdom1 + ramdom2 + ramdom3 + ramdom4;
                     Spawned_Object.transform.name = number.ToString();
-                    Bone_in_Body = GameObject.Find(number.ToString() + "zombie_02/Human_001/Bone");
+                    Bone_in_Body = GameObject.Find(number.ToString() + "/zombie_02/Human_001/Bone");
                     Bone_in_Body.transform.parent = Body_spawn_bone.transform;
                     Bone_in_Body.transform.localPosition = new Vector3(0.6312829f, 0, -0.05674219f);
                     Bone_in_Body.transform.localEulerAngles = new Vector3(90.00001f, 0f, -90.00001f);
@@ -211,7 +211,7 @@ public class zobmie2_gore : MonoBehaviour
                     int ramdom4 = Random.Range(1, 10000);
                     int number = ramdom1 + ramdom2 + ramdom3 + ramdom4;
                     Spawned_Object.transform.name = number.ToString();
-                    Bone_in_Body = GameObject.Find(number.ToString() + "zombie_02/Human_001/Bone");
+                    Bone_in_Body = GameObject.Find(number.ToString() + "/zombie_02/Human_001/Bone");
                     Bone_in_Body.transform.parent = Body_spawn_bone.transform;
                     Bone_in_Body.transform.localPosition = new Vector3(0.6312829f, 0, -0.05674219f);
                     Bone_in_Body.transform.localEulerAngles = new Vector3(90.00001f, 0f, -90.00001f);
