@@ -211,7 +211,7 @@ public static class PlayScene
 		Add<load_Cash_value>(player, l => l.Cash_sign = Cash);
 		Add<Active_chuck>(player, a => a.AktivierungChuck_abstand = 30);
 
-		Terrain(scene, player, 60);
+		Terrain(scene, player, 200);
 
 		// the waves, a prefab for each zombie kind
 		Add<Zombie_spawn>(Obj("zombie spawn", scene, Vector3.zero), z => { z.wave_gui = Wave; z.cam = cam.gameObject;

@@ -83,6 +83,8 @@ public class ZombieTests
 				Hit(gore, part, 100, true, true);
 				Engine.Frame();
 				Assert.Equal(25, PlayerPrefs.GetInt("money"));
+				// the next hit looks the gore script up; the walk script is gone
+				Assert.True(zombie.GetComponent(gore.GetType()) != null && zombie.GetComponent(PlayScene.Walks[kind - 1]) == null, part + " zombie" + kind);
 				float z = zombie.transform.position.z;
 				Engine.Run(1);
 				Assert.True(z == zombie.transform.position.z, part + " zombie" + kind + " walks on");

@@ -61,7 +61,7 @@ public class zombie3_gore : MonoBehaviour {
 
 
 			Zombie_skin_parts.materials[1].mainTexture = cover_Mesh;
-			Destroy(GetComponent<zombie3_gore>());
+			Destroy(GetComponent<zombie3_walk>());
 			if(destroyAble == false)
 				return;
 			

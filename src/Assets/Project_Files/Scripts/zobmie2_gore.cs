@@ -68,7 +68,7 @@ public class zobmie2_gore : MonoBehaviour
             Dead();
             Zombie_skin_parts.materials[0].mainTexture = cover_Mesh;
 
-            Destroy(GetComponent<zobmie2_gore>());
+            Destroy(GetComponent<zombie02_walk>());
 
             if (!destroyAble) { return; }
 
