@@ -33,6 +33,13 @@ public class ZombieTests
 			Assert.Equal(180, zombie.transform.eulerAngles.y, 1);
 			Assert.Equal(Scene.Ground(22).x, zombie.transform.position.x);
 			Assert.True(walk.Health < 350, "zombie" + kind);
+
+			// past the level's last step they follow on
+			float end = GameObject.Find("voxel").GetComponent<VoxelTerrain>().Terrain_lenght.Last();
+			player.transform.position = new Vector3(-2, 0, end + 14);
+			zombie.transform.position = new Vector3(-2, zombie.transform.position.y, end + 4);
+			Engine.Run(7);
+			Assert.True(zombie.transform.position.z > end + 8, "zombie" + kind + " past the end");
 		}
 	}
 
@@ -40,6 +47,7 @@ public class ZombieTests
 	public void A_dead_zombie_pays_its_reward_and_leaves_the_wave()
 	{
 		for (int kind = 1; kind <= 8; kind++)
+		foreach (string part in new[] { "body_damage", "Head_damage" })
 		{
 			Scene.Fresh();
 			PlayerPrefs.SetInt("highscore", 5);
@@ -50,7 +58,8 @@ public class ZombieTests
 			Component gore = Gore(zombie, spawner);
 			Engine.Frame();
 
-			Hit(gore, "body_damage", 100, true, false);
+			// a head hit that leaves the head on kills as well
+			Hit(gore, part, 100, part == "body_damage", false);
 			Engine.Frame();
 			Assert.Equal((125, 10, 10, 1, 3), (PlayerPrefs.GetInt("money"), PlayerPrefs.GetInt("score"), PlayerPrefs.GetInt("exp"), PlayerPrefs.GetInt("lv"), PlayerPrefs.GetInt("point")));
 			Assert.Equal(10, PlayerPrefs.GetInt("highscore"));
@@ -60,7 +69,7 @@ public class ZombieTests
 			Assert.Equal("10 / 50", player.GetComponent<exp>().EXP_Gui.text);
 			Assert.Equal((0, 19), (spawner.Active_zombies_map, spawner.enemys_to_kill_in_wave));
 			Assert.True(zombie.GetComponent(PlayScene.Walks[kind - 1]) == null, "zombie" + kind);
-			Assert.True(zombie.GetComponent<Animator>() == null);
+			Assert.True(zombie.GetComponent<Animator>() == null && zombie.GetComponent<CharacterController>() == null, part + " zombie" + kind);
 			Engine.Run(6);
 			Assert.True(zombie == null);
 		}
@@ -91,6 +100,8 @@ public class ZombieTests
 				// the bone that the script found by its path has left the cut piece, which is named by a number
 				Transform cut = GameObject.Find(kind == 7 ? "Bone_010" : kind == 8 ? "Bone_006" : "Bone_003").transform;
 				Assert.False(int.TryParse(cut.root.name, out _), part + " zombie" + kind);
+				// zombie 7's cut body falls free of it, burnt or not
+				if (kind == 7 && part == "body_damage") Assert.True(cut.root != zombie.transform, "burnt " + burnt);
 			}
 	}
 
@@ -108,6 +119,34 @@ public class ZombieTests
 		Engine.Frame();
 		Assert.Equal((25, 10), (PlayerPrefs.GetInt("money"), PlayerPrefs.GetInt("score")));
 		Assert.Equal((0, 19), (spawner.Active_zombies_map, spawner.enemys_to_kill_in_wave));
+
+		// every kind, burning, killed by an explosion or by the fire: later hits spawn no gore, and the fire goes out
+		for (int kind = 1; kind <= 8; kind++)
+			foreach (bool byFire in new[] { false, true })
+			{
+				Scene.Fresh();
+				Scene.World(out spawner);
+				Scene.Wake();
+				GameObject body = Object.Instantiate(PlayScene.Zombie(kind), Scene.Ground(30), Quaternion.identity);
+				Component gore = Gore(body, spawner);
+				Engine.Frame();
+				gore.GetType().GetField("z_health").SetValue(gore, 20);
+				Hit(gore, "Burn_damage");
+				if (byFire) Engine.Run(2.1f);
+				else Hit(gore, "Explosion_damage", 100);
+				string how = (byFire ? "fire" : "explosion") + " zombie" + kind;
+				Assert.Equal(25, PlayerPrefs.GetInt("money"));
+
+				int objects = GameObject.FindGameObjectsWithTag("Untagged").Length;
+				Hit(gore, "Explosion_damage", 100);
+				Hit(gore, "Head_damage", 100, true, true);
+				Hit(gore, "body_damage", 100, true, true);
+				Assert.True(objects == GameObject.FindGameObjectsWithTag("Untagged").Length, how);
+				int health = (int)gore.GetType().GetField("z_health").GetValue(gore);
+				Engine.Run(4.1f);
+				Assert.True(health == (int)gore.GetType().GetField("z_health").GetValue(gore), how + " burns on");
+				Assert.Equal((25, 0, 19), (PlayerPrefs.GetInt("money"), spawner.Active_zombies_map, spawner.enemys_to_kill_in_wave));
+			}
 	}
 
 	[Fact]

@@ -70,19 +70,16 @@ public class zombie5_gore : MonoBehaviour
 			Destroy (GetComponent<zombie5_walk> ());
 
 
-			if (destroyAble == false) {
+			if (destroyAble == true) {
 
-				return;
+				if (already_burn == false) {
+					Zombie_skin_parts . materials [0].mainTexture = Head_blood_alpha;
+					Zombie_skin_parts . materials [2].mainTexture = Head_blood_alpha;
+				}
 
+
+				Destroy (Head_collider);
 			}
-
-			if (already_burn == false) {
-				Zombie_skin_parts . materials [0].mainTexture = Head_blood_alpha;
-				Zombie_skin_parts . materials [2].mainTexture = Head_blood_alpha;
-			}
-
-
-			Destroy (Head_collider);
 
 			int Random_blood;
 			Random_blood = Random . Range (0, 5);
@@ -268,7 +265,8 @@ public class zombie5_gore : MonoBehaviour
 	public void Explosion_damage (int dmg)
 	{
 		z_health -= dmg;
-		if (z_health < 1) {
+		if (z_health < 1 && !already_dead) {
+			already_dead = true;
 			Dead ();
 			int Random_blood2;
 			Random_blood2 = Random . Range (0, 5);
@@ -318,6 +316,8 @@ public class zombie5_gore : MonoBehaviour
 	IEnumerator burning ()
 	{
 		yield return new WaitForSeconds (2.0F);
+		if (already_dead)
+			yield break;
 
 		z_health -= 25;
 		int Random_blood2;
@@ -335,6 +335,7 @@ public class zombie5_gore : MonoBehaviour
 			}
 		}
 		if (z_health < 1) {
+			already_dead = true;
 			Dead ();
 			Destroy (Zombie_animator);
 			Destroy (GetComponent<CharacterController> ());

@@ -110,7 +110,7 @@ public class zombie5_walk : MonoBehaviour
 				transform.localEulerAngles = new Vector3 (0, 180, 00);
 			}
 		}
-		if (zombie_z > Lenght_terrain [current_walk_step]) {
+		if (zombie_z > Lenght_terrain [current_walk_step] && current_walk_step < Lenght_terrain . Count - 1) {
 			current_walk_step++;
 
 		}

@@ -79,18 +79,16 @@ public class zombie7_gore : MonoBehaviour
 
       Destroy(this.GetComponent<zombie7_walk>());
 
-      if (!destroyAble)
+      if (destroyAble)
       {
-        return;
-      }
+        if (!already_burn)
+        {
+          Zombie_skin_parts.materials[0].mainTexture = Head_blood_alpha;
+          Zombie_skin_parts.materials[1].mainTexture = Head_blood_alpha;
+        }
 
-      if (!already_burn)
-      {
-        Zombie_skin_parts.materials[0].mainTexture = Head_blood_alpha;
-        Zombie_skin_parts.materials[1].mainTexture = Head_blood_alpha;
+        Destroy(Head_collider);
       }
-
-      Destroy(Head_collider);
 
       int Random_Blood = Random.Range(0, 5);
      
@@ -233,6 +231,7 @@ public class zombie7_gore : MonoBehaviour
           Bone_in_Body.transform.parent = Body_spawn_bone.transform;
           Bone_in_Body.transform.localPosition = new Vector3(-2.143256f, 0.0000001689924f, 3.988316e-08f);
           Bone_in_Body.transform.localEulerAngles = new Vector3(0, -0.322f, -8);
+          Bone_in_Body.transform.parent = null;
         }
       }
 
@@ -280,9 +279,9 @@ public class zombie7_gore : MonoBehaviour
   public void Explosion_damage(int dmg)
   {
     z_health = z_health - dmg;
-    if (z_health < 1)
+    if (z_health < 1 && !already_dead)
     {
-		
+		already_dead = true;
 		Dead();
       int Random_Blood = Random.Range(0, 5);
 
@@ -334,6 +333,7 @@ public class zombie7_gore : MonoBehaviour
   IEnumerator burning()
   {
     yield return new WaitForSeconds(2);
+    if (already_dead) yield break;
     z_health = z_health - 25;
 
     int Random_Blood = Random.Range(0, 5);
@@ -352,7 +352,7 @@ public class zombie7_gore : MonoBehaviour
 
     if (z_health < 1)
     {
-		
+		already_dead = true;
 		Dead();
       Destroy(Zombie_animator);
       Destroy(this.GetComponent<CharacterController>());

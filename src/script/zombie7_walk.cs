@@ -153,7 +153,7 @@ public class zombie7_walk : MonoBehaviour
               }
           }
 
-          if (player_z > Lenght_terrain[current_walk_step])
+          if (player_z > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
           {
               current_walk_step = current_walk_step + 1;
           }

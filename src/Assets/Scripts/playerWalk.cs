@@ -54,7 +54,7 @@ public class playerWalk : MonoBehaviour {
 		}
 
 		// Hoehe vom Terrain wie bei den Zombies
-		if (transform.position.z > Lenght_terrain[current_walk_step])
+		if (transform.position.z > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
 		{
 			current_walk_step++;
 		}

@@ -62,16 +62,14 @@ public class zombie3_gore : MonoBehaviour {
 
 			Zombie_skin_parts.materials[1].mainTexture = cover_Mesh;
 			Destroy(GetComponent<zombie3_walk>());
-			if(destroyAble == false)
-				return;
-			
-			if(already_burn ==false){
-				Zombie_skin_parts.materials[0].mainTexture = Head_blood_alpha;
-				Zombie_skin_parts.materials[2].mainTexture = Head_blood_alpha;
+			if(destroyAble == true) {
+				if(already_burn ==false){
+					Zombie_skin_parts.materials[0].mainTexture = Head_blood_alpha;
+					Zombie_skin_parts.materials[2].mainTexture = Head_blood_alpha;
+				}
+				
+				Destroy(Head_collider);
 			}
-			
-			
-			Destroy(Head_collider);
 			
 			int Random_Blood = UnityEngine.Random.Range(0,5);
 			
@@ -291,7 +289,8 @@ public class zombie3_gore : MonoBehaviour {
 	{
 		z_health -= dmg;
 
-		if(z_health < 1) {
+		if(z_health < 1 && already_dead == false) {
+			already_dead = true;
 			Dead();//Give score & money
 
 			int Random_Blood = UnityEngine.Random.Range(0,5);
@@ -354,6 +353,7 @@ public class zombie3_gore : MonoBehaviour {
 	IEnumerator burning()
 	{
 		yield return new WaitForSeconds(2);
+		if(already_dead) yield break;
 		z_health -= 25;
 		
 		
@@ -380,6 +380,7 @@ public class zombie3_gore : MonoBehaviour {
 		if(z_health < 1)
 		{
 			Dead();//Give score & money
+			already_dead = true;
 
 			//Destroy humnanoid rigdoll
 							

@@ -136,7 +136,7 @@ public class zombie3_walk : MonoBehaviour {
 			
 		}
 		
-		if(my_position > Lenght_terrain[current_walk_step])
+		if(my_position > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
 		{
 			current_walk_step += 1;
 		}

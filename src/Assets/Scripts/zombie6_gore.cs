@@ -83,16 +83,16 @@ public class zombie6_gore : MonoBehaviour {
             Zombie_skin_parts.materials[2].mainTexture = cover_Mesh;
             Destroy(GetComponent<zombie6_walk>());
 
-            if (destroyAble == false)
-                return;
-
-            if (already_burn == false)
+            if (destroyAble == true)
             {
-                Zombie_skin_parts.materials[0].mainTexture = Head_blood_alpha;
-                Zombie_skin_parts.materials[1].mainTexture = Head_blood_alpha;
-            }
+                if (already_burn == false)
+                {
+                    Zombie_skin_parts.materials[0].mainTexture = Head_blood_alpha;
+                    Zombie_skin_parts.materials[1].mainTexture = Head_blood_alpha;
+                }
 
-            Destroy(Head_collider);
+                Destroy(Head_collider);
+            }
 
             int random_blood = UnityEngine.Random.Range(0, 5);
 
@@ -297,8 +297,9 @@ public class zombie6_gore : MonoBehaviour {
     {
         z_health = z_health - dmg;
 
-        if (z_health < 1)
+        if (z_health < 1 && !already_dead)
         {
+            already_dead = true;
             Dead();
             int random_blood = UnityEngine.Random.Range(0, 5);
 
@@ -363,6 +364,7 @@ public class zombie6_gore : MonoBehaviour {
     IEnumerator burning()
     {
         yield return new WaitForSeconds(2);
+        if (already_dead) yield break;
 
         z_health = z_health - 25;
         int random_blood = UnityEngine.Random.Range(0, 5);
@@ -387,6 +389,7 @@ public class zombie6_gore : MonoBehaviour {
 
         if (z_health < 1)
         {
+            already_dead = true;
             Dead();
             Destroy(Zombie_animator);
             Destroy(GetComponent<CharacterController>());

@@ -152,7 +152,7 @@ public class zombie6_walk : MonoBehaviour {
             }
         }
 
-        if (z_posGegner > Lenght_terrain[current_walk_step])
+        if (z_posGegner > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
         {
             current_walk_step += 1;
         }

@@ -112,98 +112,98 @@ public class zombie4_gore : MonoBehaviour {
 					
 					//--------disable hit area
 					Destroy(Head_collider);
-					
-					int Blood_decal_random = Random.Range(0,5);
-					
-					//--------erase head---------
-					if(destroyAble==true && cutOff==false)
-					{
-						AudioSource.PlayClipAtPoint(sound_Head_bust , transform.position);
-						
-						GameObject Blood_bust = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation) as GameObject;
-						Blood_bust.transform.parent = Head_bust_postion_bone.transform;
-						Blood_bust.transform.parent = null;
-						
-					}
-					
-					//--------cut head--------
-					if(destroyAble==true && cutOff==true)
-					{
-						
-						AudioSource.PlayClipAtPoint(sound_cut_Head , transform.position);
-
-						//--------Spawn cut Head--------
-						if(already_burn)
-						{
-							GameObject Head_cuted = Instantiate(Head_burn,transform.position,transform.rotation) as GameObject;
-							myHead=Head_cuted;
-							
-						}else
-						{
-							GameObject Head_cuted2 = Instantiate(Head,transform.position,transform.rotation) as GameObject;
-							myHead=Head_cuted2;
-						}
-
-
-						//--------Rename head------
-						int i1 = Random.Range((int)1, (int)100000);
-						int i2 = Random.Range((int)1, (int)100000);
-						int i3 = Random.Range((int)1, (int)100000);
-						int i4 = Random.Range((int)1, (int)100000);
-
-						int final_number = (i1+i2+i3+i4);
-						
-						myHead.transform.name = final_number.ToString();
-
-						//-------Parent head to bone------
-						GameObject bone_of_head = GameObject.Find(final_number.ToString()+"/zombie_04/Human_001/Bone/Bone_001/Bone_003");
-
-						bone_of_head.transform.parent = Head_spawn_bone.transform;
-						bone_of_head.transform.localPosition= new Vector3(-1.96383f,1.157292e-07f,0);
-
-						//--------head cut Blood--------
-						GameObject Blood_cut_head = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation) as GameObject;
-						Blood_cut_head.transform.parent = Head_bust_postion_bone.transform;
-						Blood_cut_head.transform.parent = null;
-						
-						
-					}
-					
-					//--------remove ragdoll components-------
-
-					GetComponent<Gore_delete_rig>().Remove_Rigdoll_component();
-					
-					//-------Remove animation
-					Destroy(Zombie_animator);
-
-					
-					//-------Remove walk---------
-					Destroy(GetComponent<CharacterController>());
-
-					
-					//----------------------SPAWN BLOOD------------------------
-					//Spawn blood on the floor
-					//detect terain
-					Ray ray = new Ray();
-					ray.origin = transform.position + new Vector3(0, 10, 0);
-					ray.direction = Vector3.down;
-					RaycastHit[] hits = Physics.RaycastAll(ray, 10);
-					
-					foreach (RaycastHit hit_ran in hits) 
-					{
-						if (hit_ran.collider.tag == "block") 
-						{
-
-							GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
-							
-							blood_terrain_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Blood_decal_random];
-							
-						}
-					}
-					
-					//-------Stop walking frawards player
-					GetComponent<zombie4_walk>().killed=true;
 				}
+				
+				int Blood_decal_random = Random.Range(0,5);
+				
+				//--------erase head---------
+				if(destroyAble==true && cutOff==false)
+				{
+					AudioSource.PlayClipAtPoint(sound_Head_bust , transform.position);
+					
+					GameObject Blood_bust = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation) as GameObject;
+					Blood_bust.transform.parent = Head_bust_postion_bone.transform;
+					Blood_bust.transform.parent = null;
+					
+				}
+				
+				//--------cut head--------
+				if(destroyAble==true && cutOff==true)
+				{
+					
+					AudioSource.PlayClipAtPoint(sound_cut_Head , transform.position);
+
+					//--------Spawn cut Head--------
+					if(already_burn)
+					{
+						GameObject Head_cuted = Instantiate(Head_burn,transform.position,transform.rotation) as GameObject;
+						myHead=Head_cuted;
+						
+					}else
+					{
+						GameObject Head_cuted2 = Instantiate(Head,transform.position,transform.rotation) as GameObject;
+						myHead=Head_cuted2;
+					}
+
+
+					//--------Rename head------
+					int i1 = Random.Range((int)1, (int)100000);
+					int i2 = Random.Range((int)1, (int)100000);
+					int i3 = Random.Range((int)1, (int)100000);
+					int i4 = Random.Range((int)1, (int)100000);
+
+					int final_number = (i1+i2+i3+i4);
+					
+					myHead.transform.name = final_number.ToString();
+
+					//-------Parent head to bone------
+					GameObject bone_of_head = GameObject.Find(final_number.ToString()+"/zombie_04/Human_001/Bone/Bone_001/Bone_003");
+
+					bone_of_head.transform.parent = Head_spawn_bone.transform;
+					bone_of_head.transform.localPosition= new Vector3(-1.96383f,1.157292e-07f,0);
+
+					//--------head cut Blood--------
+					GameObject Blood_cut_head = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation) as GameObject;
+					Blood_cut_head.transform.parent = Head_bust_postion_bone.transform;
+					Blood_cut_head.transform.parent = null;
+					
+					
+				}
+				
+				//--------remove ragdoll components-------
+
+				GetComponent<Gore_delete_rig>().Remove_Rigdoll_component();
+				
+				//-------Remove animation
+				Destroy(Zombie_animator);
+
+				
+				//-------Remove walk---------
+				Destroy(GetComponent<CharacterController>());
+
+				
+				//----------------------SPAWN BLOOD------------------------
+				//Spawn blood on the floor
+				//detect terain
+				Ray ray = new Ray();
+				ray.origin = transform.position + new Vector3(0, 10, 0);
+				ray.direction = Vector3.down;
+				RaycastHit[] hits = Physics.RaycastAll(ray, 10);
+				
+				foreach (RaycastHit hit_ran in hits) 
+				{
+					if (hit_ran.collider.tag == "block") 
+					{
+
+						GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
+						
+						blood_terrain_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Blood_decal_random];
+						
+					}
+				}
+				
+				//-------Stop walking frawards player
+				GetComponent<zombie4_walk>().killed=true;
 			}
 		}
 	}
@@ -402,10 +402,10 @@ public class zombie4_gore : MonoBehaviour {
 		//--------reduce healt------
 		z_health -= dmg;
 		
-		if(z_health < 1)
+		if(z_health < 1 && !already_dead)
 		{
 			//--------kill him--------
-
+			already_dead=true;
 			Dead();
 
 			//-------change Randomness_Blood
@@ -481,6 +481,7 @@ public class zombie4_gore : MonoBehaviour {
 	{
 
 		yield return new WaitForSeconds(2f);
+		if(already_dead) yield break;
 
 		//-------health -25-------
 		z_health -=25;
@@ -515,7 +516,7 @@ public class zombie4_gore : MonoBehaviour {
 
 			
 			//--------OMG Zombie die with FIYA--------
-			
+			already_dead=true;
 			Dead();
 			
 			//-------Destroy body from fyre dead

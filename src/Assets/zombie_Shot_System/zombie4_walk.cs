@@ -205,7 +205,7 @@ public class zombie4_walk : MonoBehaviour {
 		
 		///////////////////STEP4 Move zombie
 
-		if (zombie_1_x > Lenght_terrain[current_walk_step])
+		if (zombie_1_x > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
 		{
 				
 				current_walk_step = current_walk_step +1;

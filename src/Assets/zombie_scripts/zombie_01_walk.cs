@@ -176,7 +176,7 @@ public class zombie_01_walk : MonoBehaviour {
 			}
 		}
 
-		if(Zombie_pos > Lenght_terrain[current_walk_step])
+		if(Zombie_pos > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
 		{
 			current_walk_step++;
 		}

@@ -74,18 +74,17 @@ public class zombie8_gore : MonoBehaviour {
 			Zombie_skin_parts.materials[5].mainTexture = cover_Mesh;
 			Zombie_skin_parts.materials[6].mainTexture = cover_Mesh;
 			Destroy(GetComponent<zombie8_walk>());
-			if(destroyAble == false)
+			if(destroyAble == true)
 			{
-				return;
-			}
-			if(already_burn == false)
-			{
-				Zombie_skin_parts.materials[2].mainTexture = Head_blood_alpha;
-				Zombie_skin_parts.materials[3].mainTexture = Head_blood_alpha;
-				Zombie_skin_parts.materials[4].mainTexture = Head_blood_alpha;
-			}
+				if(already_burn == false)
+				{
+					Zombie_skin_parts.materials[2].mainTexture = Head_blood_alpha;
+					Zombie_skin_parts.materials[3].mainTexture = Head_blood_alpha;
+					Zombie_skin_parts.materials[4].mainTexture = Head_blood_alpha;
+				}
 
-			Destroy(Head_collider);
+				Destroy(Head_collider);
+			}
 			int Random_Blood = Random.Range(0, 5);
 			if(destroyAble == true && cutOff == false)
 			{
@@ -287,6 +286,7 @@ public class zombie8_gore : MonoBehaviour {
 	IEnumerator burning()
 	{
 		yield return new WaitForSeconds(2);
+		if(already_dead) yield break;
 		z_health = z_health - 25;
 		int Random_Blood = Random.Range(0, 5);
 
@@ -308,6 +308,7 @@ public class zombie8_gore : MonoBehaviour {
 		}
 		if(z_health < 1)
 		{
+			already_dead = true;
 			Dead();
 			Destroy(Zombie_animator);
 			Destroy(GetComponent<CharacterController>());
@@ -325,8 +326,9 @@ public class zombie8_gore : MonoBehaviour {
 	{
 		z_health = z_health - dmg;
 		
-		if(z_health < 1)
+		if(z_health < 1 && !already_dead)
 		{
+			already_dead = true;
 			Dead();
 			
 			int Random_Blood = Random.Range(0, 5);

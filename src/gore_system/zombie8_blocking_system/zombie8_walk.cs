@@ -155,7 +155,7 @@ public class zombie8_walk : MonoBehaviour {
 
 		}
 
-		if(zombie_progress > Lenght_terrain[current_walk_step])
+		if(zombie_progress > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
 		{
 			current_walk_step = current_walk_step +1;
 		}

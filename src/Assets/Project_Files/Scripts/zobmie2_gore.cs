@@ -70,16 +70,16 @@ public class zobmie2_gore : MonoBehaviour
 
             Destroy(GetComponent<zombie02_walk>());
 
-            if (!destroyAble) { return; }
-
-
-            if (!already_burn)
+            if (destroyAble)
             {
-                Zombie_skin_parts.materials[1].mainTexture = Head_blood_alpha;
-                Zombie_skin_parts.materials[2].mainTexture = Head_blood_alpha;
+                if (!already_burn)
+                {
+                    Zombie_skin_parts.materials[1].mainTexture = Head_blood_alpha;
+                    Zombie_skin_parts.materials[2].mainTexture = Head_blood_alpha;
+                }
+
+                Destroy(Head_collider);
             }
-          
-            Destroy(Head_collider);
             int Random_Blood = Random.Range(0, 5);
 
             if (destroyAble && !cutOff)
@@ -280,6 +280,7 @@ public class zobmie2_gore : MonoBehaviour
     IEnumerator burning()
     {
         yield return new WaitForSeconds(2f);
+        if (already_dead) yield break;
         z_health = z_health - 25;
 
         int Random_Blood = Random.Range(0, 5);
@@ -301,6 +302,7 @@ public class zobmie2_gore : MonoBehaviour
         {
 
             Dead();
+            already_dead = true;
             Destroy(Zombie_animator);
             Destroy(GetComponent<CharacterController>());
             Destroy(Body_collider);
@@ -318,9 +320,9 @@ public class zobmie2_gore : MonoBehaviour
     public void Explosion_damage(int dmg)
     {
         z_health = z_health - dmg;
-        if (z_health < 1)
+        if (z_health < 1 && !already_dead)
         {
-           
+            already_dead = true;
 
 
 

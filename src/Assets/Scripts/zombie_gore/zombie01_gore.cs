@@ -52,19 +52,17 @@ public class zombie01_gore : MonoBehaviour {
             already_dead = true;
             Destroy(gameObject.GetComponent<zombie_01_walk>());
             
-            if (destroyAble == false)
+            if (destroyAble == true)
             {
-                return;
+                if (already_burn == false)
+                {
+                    Zombie_skin_parts.materials[3].mainTexture = Head_blood_alpha;
+                }
+
+                Zombie_skin_parts.materials[1].mainTexture = cover_Mesh;
+
+                Destroy(Head_collider);
             }
-
-            if (already_burn == false)
-            {
-                Zombie_skin_parts.materials[3].mainTexture = Head_blood_alpha;
-            }
-
-            Zombie_skin_parts.materials[1].mainTexture = cover_Mesh;
-
-            Destroy(Head_collider);
             int Random_Blood = Random.Range(0, 5);
            
             if (destroyAble == true && cutOff == false)
@@ -230,7 +228,7 @@ public class zombie01_gore : MonoBehaviour {
         Raytodown.origin = transform.position;
         Raytodown.direction = Vector3.down;
         Physics.Raycast(Raytodown, out hit);
-        if (hit.collider.tag == "block")
+        if (hit.collider != null && hit.collider.tag == "block")
         {
             GameObject blood_decal1 = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
             blood_decal1.transform.localScale = blood_decal1.transform.localScale * 0.7f;
@@ -241,9 +239,10 @@ public class zombie01_gore : MonoBehaviour {
     public void Explosion_damage(int dmg)
     {
         z_health = z_health - dmg;
-        if (z_health < 1)
+        if (z_health < 1 && !already_dead)
         {
             Dead();
+            already_dead = true;
             int Random_Blood = Random.Range(0, 5);
             Ray Raytodown = new Ray();
             Raytodown.origin = transform.position + new Vector3(0, 10, 0);
@@ -291,6 +290,7 @@ public class zombie01_gore : MonoBehaviour {
    IEnumerator burning()
     {
        yield return new WaitForSeconds(2.0f);
+       if (already_dead) yield break;
            z_health = z_health - 25;
            int Random_Blood = Random.Range(0, 5);
 
@@ -310,6 +310,7 @@ public class zombie01_gore : MonoBehaviour {
            if (z_health < 1)
            {
                Dead();
+               already_dead = true;
                Destroy(Zombie_animator);
                Destroy(gameObject.GetComponent<CharacterController>());
                Destroy(Body_collider);

@@ -127,7 +127,7 @@ public class zombie02_walk : MonoBehaviour {
                 Walk_speed = 0;
         }
 
-        if (Zombie_pos_z > Lenght_terrain[current_walk_step])
+        if (Zombie_pos_z > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
         {
             current_walk_step = current_walk_step + 1;
         }
