@@ -113,8 +113,6 @@ public class flameThrower : MonoBehaviour {
 		Shoot_position.transform.localEulerAngles = weaponShoot_Qua;		
 		
 		Current_ammo_text.text = Magazine+" / "+PlayerPrefs.GetInt(MunitionType);		//aktuelle Munition updaten
-		
-		PlayerPrefs.SetInt ("firerate",0);		//firerate-Upgrade zurücksetzen
 	}
 	
 	void Update () 

@@ -50,9 +50,11 @@ public class SkillsTests
 		PlayerPrefs.SetInt("reloadspeed", 40);
 		PlayerPrefs.SetInt("walkspeed", 50);
 		PlayerPrefs.SetInt("health", 10);
+		PlayerPrefs.SetInt("pistolammo", 20);
+		PlayerPrefs.SetInt("gasammo", 20);
 		GameObject player = Scene.World(out _);
 		var pistol = Scene.Gun<weapon_1911>(player, "pistolammo", Scene.Bullet(), "Magazine_size", 10, "Fire_rate", 1f, "Fire_spread", 2f);
-		var usas = Scene.Gun<usas>(player, "gasammo", Scene.Bullet(), "Magazine_size", 10, "Fire_rate", 1f, "Fire_spread", 2f);
+		var usas = Scene.Gun<usas>(player, "gasammo", Scene.Bullet(), "Magazine_size", 10, "Fire_rate", 1f, "Fire_spread", 2f, "animator_Speed", 1f);
 		var walk = player.Add<playerWalk>(p => { p.Walk_speed = 0.1f; p.Health_gui = Scene.Text(); p.Lost_gui = Scene.Obj("lost"); });
 		Scene.Wake();
 		Engine.Frame();
@@ -67,5 +69,20 @@ public class SkillsTests
 		Assert.Equal(0.15f, walk.Walk_speed, 4);
 		Assert.Equal(385, walk.Health);
 		Assert.Equal("385", walk.Health_gui.text);
+
+		// the reload is 40 % faster: 1 s of reload sound in 1 / 1.4 s
+		Scene.Hold("hitunten");
+		Engine.Frame();
+		Scene.Hold("reload");
+		Engine.Frame();
+		Assert.Equal(1.4f, player.GetComponent<Animator>().GetFloat("reloadspeed"), 4);
+		Engine.Run(0.8f);
+		Assert.Equal((15, 15), (pistol.Magazine, usas.Magazine));
+
+		// the bought fire rate stays when more guns are loaded
+		var k98 = Scene.Gun<k98>(player, "sniperammo", Scene.Bullet(), "Fire_rate", 1f);
+		var ksg = Scene.Gun<ksg>(player, "shotgunammo", Scene.Bullet(), "Fire_rate", 1f);
+		Engine.Frame();
+		Assert.Equal((0.8f, 0.8f, 20), (k98.Fire_rate, ksg.Fire_rate, PlayerPrefs.GetInt("firerate")));
 	}
 }

@@ -90,6 +90,26 @@ public class WeaponTests
 		Engine.Run(1.1f);
 		Assert.Equal(4, pistol.Magazine);
 		Assert.Equal(0, PlayerPrefs.GetInt("pistolammo"));
+
+		// the auto shotgun and the rocket launcher fill up from the ammo by their magazine's size
+		foreach (int ammo in new[] { 30, 3 })
+		{
+			Scene.Fresh();
+			PlayerPrefs.SetInt("gasammo", ammo);
+			PlayerPrefs.SetInt("lawammo", ammo);
+			player = Scene.Player(Vector3.zero);
+			var usas = Scene.Gun<usas>(player, "gasammo", Scene.Bullet(), "Magazine_size", 5, "Fire_rate", 0.5f, "Schaden", 30, "Anzahl_schüsse", 1);
+			var law = Scene.Gun<law>(player, "lawammo", Scene.Bullet(), "Magazine_size", 5, "Fire_rate", 0.5f);
+			Scene.Wake();
+			Scene.Hold("hitunten");
+			Engine.Run(0.6f);
+			Assert.Equal((3, 3), (usas.Magazine, law.Magazine));
+			Scene.Hold("reload");
+			Engine.Run(1.1f);
+			int full = System.Math.Min(5, ammo + 3);
+			Assert.Equal((full, ammo + 3 - full), (usas.Magazine, PlayerPrefs.GetInt("gasammo")));
+			Assert.Equal((full, ammo + 3 - full), (law.Magazine, PlayerPrefs.GetInt("lawammo")));
+		}
 	}
 
 	[Fact]
@@ -133,6 +153,23 @@ public class WeaponTests
 
 		Engine.Run(0.5f);
 		Assert.Equal(40, zombie.z_health);
+		Assert.True(shot == null);
+
+		// one that kills the zombie in front goes on into the next with what is left
+		var front = Object.Instantiate(PlayScene.Zombie(5), Scene.Ground(35), Quaternion.identity).GetComponent<zombie5_gore>();
+		front.zombie_spawn = zombie.zombie_spawn;
+		front.GetComponent<zombie5_walk>().enabled = false;
+		Engine.Frame();
+		Object.Instantiate(Scene.Bullet(), zombie.transform.position + new Vector3(0, 1, -10), Quaternion.identity).GetComponent<bullet>().Damage = 80;
+		Engine.Run(0.5f);
+		Assert.Equal((-20, 20), (front.z_health, zombie.z_health));
+
+		// one that hits nothing is gone after 5 s
+		shot = Object.Instantiate(Scene.Bullet(), new Vector3(-2, 30, 0), Quaternion.identity);
+		shot.GetComponent<bullet>().Damage = 20;
+		Engine.Run(4.9f);
+		Assert.True(shot != null);
+		Engine.Run(0.2f);
 		Assert.True(shot == null);
 	}
 
@@ -222,6 +259,11 @@ public class WeaponTests
 		Engine.Run(2.1f);
 		Assert.Equal(20 - 10 - 25, near.z_health);	// rising, it touches the head too
 		Assert.True(near.GetComponent<zombie_01_walk>() == null);
+
+		// a grenade that touches head and body at once goes off once
+		Object.Instantiate(grenade, far.transform.position + new Vector3(0, 1.5f, 0), Quaternion.identity);
+		Engine.Frame();
+		Assert.Equal(10, far.z_health);
 	}
 
 	[Fact]

@@ -33,7 +33,7 @@ public class bullet : MonoBehaviour {
 	void Update () {
 		usualDestroyTime -- ;
 
-		if (Damage <= 1) {
+		if (Damage <= 1 || usualDestroyTime < 1) {
 			Destroy (gameObject);
 		}
 
@@ -83,7 +83,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_Clock.z_health;
+				Damage -= Parent_Clock.z_health / 2f;
 				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
@@ -167,7 +167,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_Clock.z_health;
+				Damage -= Parent_Clock.z_health / 2f;
 				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
@@ -252,7 +252,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_Clock.z_health;
+				Damage -= Parent_Clock.z_health / 2f;
 				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
@@ -333,7 +333,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_zombie_part.GetComponent<zombie4_gore> ().z_health;
+				Damage -= Parent_zombie_part.GetComponent<zombie4_gore> ().z_health / 2f;
 				Parent_zombie_part.GetComponent<zombie4_gore> ().Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
@@ -443,7 +443,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_zombie_part.GetComponent<zombie5_gore> ().z_health;
+				Damage -= Parent_zombie_part.GetComponent<zombie5_gore> ().z_health / 2f;
 				Parent_zombie_part.GetComponent<zombie5_gore> ().Head_damage (Damage_int, Destroy_able, false);
 			}
 
@@ -485,6 +485,11 @@ public class bullet : MonoBehaviour {
 				Parent_zombie_part.GetComponent<zombie5_gore> ().body_damage (Damage_int, Destroy_able, is_Cut_Off_body);
 			}
 
+			executed_dmg = false;
+
+
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			splatter.transform.parent = other.transform ;
 
 		}
 
@@ -515,7 +520,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_zombie_part.GetComponent<zombie6_gore> ().z_health;
+				Damage -= Parent_zombie_part.GetComponent<zombie6_gore> ().z_health / 2f;
 				Parent_zombie_part.GetComponent<zombie6_gore> ().Head_damage (Damage_int, Destroy_able, false);
 			}
 
@@ -591,7 +596,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_zombie_part.GetComponent<zombie7_gore> ().z_health;
+				Damage -= Parent_zombie_part.GetComponent<zombie7_gore> ().z_health / 2f;
 				Parent_zombie_part.GetComponent<zombie7_gore> ().Head_damage (Damage_int, Destroy_able, false);
 			}
 
@@ -668,7 +673,7 @@ public class bullet : MonoBehaviour {
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_zombie_part.GetComponent<zombie8_gore> ().z_health;
+				Damage -= Parent_zombie_part.GetComponent<zombie8_gore> ().z_health / 2f;
 				Parent_zombie_part.GetComponent<zombie8_gore> ().Head_damage (Damage_int, Destroy_able, false);
 			}
 

@@ -33,8 +33,12 @@ public class grenade : MonoBehaviour
 		
 	}
 	
+	bool exploded;
 	public void OnTriggerEnter(Collider other)
 	{
+	//nur einmal explodieren
+	if(exploded) return;
+	exploded = true;
 	//Explosion
 	Instantiate(Hit_explosion,transform.position,transform.rotation);
 	//Grana zerstoeren

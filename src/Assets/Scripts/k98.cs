@@ -114,7 +114,6 @@ public class k98 : MonoBehaviour {
 		Magazine = Magazine_size;
 		Shoot_position.transform.localPosition = weaponShoot_Posi; 
 		Shoot_position.transform.localEulerAngles = weaponShoot_Qua;
-		PlayerPrefs.SetInt("firerate", 0);
 
 		Current_ammo_text.text = Magazine + " / " + PlayerPrefs.GetInt(MunitionType);
 	}

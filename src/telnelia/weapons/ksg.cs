@@ -77,8 +77,6 @@ public class ksg : MonoBehaviour {
         Shoot_position.transform.localPosition = weaponShoot_Posi;
         Shoot_position.transform.localEulerAngles = weaponShoot_Qua;
 
-        PlayerPrefs.SetInt("firerate", 0);
-
     }
 
     public void UpdateAmmo()
@@ -183,12 +181,6 @@ public class ksg : MonoBehaviour {
             }
             if (aim)
             {
-                GameObject strahl2 = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
-                strahl2.transform.parent = Shoot_position.transform;
-
-                Destroy(strahl2, 0.1f);
-
-                AudioSource.PlayClipAtPoint(Shoot, Shoot_position.transform.position);
                 Weapon_animator.SetInteger(this.gameObject.name, 5);
                 for (int oo = 0; oo < Schuss_anzahl+1; oo++)
                 {

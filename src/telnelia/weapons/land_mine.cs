@@ -22,7 +22,9 @@ public class land_mine : MonoBehaviour {
             other.tag != "zombie3_body" &&
             other.tag != "zombie4_body" &&
             other.tag != "zombie5_body" &&
-            other.tag != "zombie6_body")
+            other.tag != "zombie6_body" &&
+            other.tag != "zombie7_body" &&
+            other.tag != "zombie8_body")
         {
             return;
         }

@@ -63,8 +63,6 @@ public class law : MonoBehaviour {
         Shoot_position.transform.localPosition = weaponShoot_Posi;
         Shoot_position.transform.localEulerAngles = weaponShoot_Qua;
 
-        PlayerPrefs.SetInt("firerate", 0);
-
     }
     public void Refresh_weapon_shop()
     {
@@ -158,7 +156,7 @@ public class law : MonoBehaviour {
                 Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z));
             }
 
-            yield return new WaitForSeconds(.2f);
+            yield return new WaitForSeconds(Fire_rate);
             shoot_in_process = false;
         }
 
@@ -193,9 +191,9 @@ public class law : MonoBehaviour {
             already_reload = true;
             Bullets += Magazine;
 
-            Magazine = Magazine_size;
+            Magazine = Bullets < Magazine_size ? Bullets : Magazine_size;
 
-            Bullets--;
+            Bullets -= Magazine;
             PlayerPrefs.SetInt(MunitionType, Bullets);
         }
         reload_does_blocking = false;

@@ -10,7 +10,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie8_gore>().body_damage(damage, false, false);
@@ -25,7 +24,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie01_gore>().body_damage(damage, false, false);
@@ -39,7 +37,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zobmie2_gore>().body_damage(damage, false, false);
@@ -54,7 +51,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie3_gore>().body_damage(damage, false, false);
@@ -68,7 +64,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie4_gore>().body_damage(damage, false, false);
@@ -82,7 +77,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie5_gore>().body_damage(damage, false, false);
@@ -96,7 +90,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie6_gore>().body_damage(damage, false, false);
@@ -110,7 +103,6 @@ public class spikes_impact : MonoBehaviour {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
             GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
-            Instantiate(Blood_bust, transform.position, transform.rotation);
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie7_gore>().body_damage(damage, false, false);

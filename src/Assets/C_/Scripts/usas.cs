@@ -66,8 +66,6 @@ public class usas : MonoBehaviour
         Magazine = Magazine_size;
         Shoot_position.transform.localPosition = weaponShoot_Posi;
         Shoot_position.transform.localEulerAngles = weaponShoot_Qua;
-        PlayerPrefs.SetInt("firerate", 0);
-        Fire_rate -= Fire_rate / 100 * PlayerPrefs.GetInt("firerate");
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);
     }
     // Update is called once per frame
@@ -168,10 +166,6 @@ public class usas : MonoBehaviour
             }
             if (aim == true)
             {
-                GameObject myObject3 = Instantiate(Shoot_particle, Shoot_position.transform.position, transform.rotation);
-                myObject3.transform.parent = Shoot_position.transform;
-                Destroy(myObject3, 0.1f);
-                AudioSource.PlayClipAtPoint(Shoot, Shoot_position.transform.position);
                 Weapon_animator.SetInteger(this.gameObject.name, 4);
                 for (int i = 0; i < Anzahl_schüsse; i++)
                 {
@@ -259,30 +253,30 @@ public class usas : MonoBehaviour
         {
             reload_does_blocking = true;
             first_shoot = true;
-            Weapon_animator.SetFloat("reloadspeed", animator_Speed + animator_Speed * (PlayerPrefs.GetInt("reloadspeed") / 100));
+            Weapon_animator.SetFloat("reloadspeed", animator_Speed + animator_Speed * (PlayerPrefs.GetInt("reloadspeed") / 100f));
             AudioSource ToDestroy = this.gameObject.AddComponent<AudioSource>();
             ToDestroy.clip = Reload_sound;
-            ToDestroy.pitch += ToDestroy.pitch * (PlayerPrefs.GetInt("reloadspeed") / 100);
+            ToDestroy.pitch += ToDestroy.pitch * (PlayerPrefs.GetInt("reloadspeed") / 100f);
             ToDestroy.Play();
             sourcee = ToDestroy;
             Weapon_animator.SetInteger(this.gameObject.name, 5);
         }
 
 
-        yield return new WaitForSeconds(Reload_sound.length);
+        yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
         Destroy(sourcee);
-        if (Bullets > 19 && already_reload == false)
+        if (Bullets + Magazine >= Magazine_size && already_reload == false)
         {
             already_reload = true;
             Bullets += Magazine;
             Magazine = Magazine_size;
-            Bullets -= 20;
+            Bullets -= Magazine_size;
           
 
             PlayerPrefs.SetInt(MunitionType, Bullets);
 
         }
-        if (Bullets < 20 && already_reload == false)
+        if (Bullets + Magazine < Magazine_size && already_reload == false)
         {
             already_reload = true;
             Bullets += Magazine;

@@ -210,7 +210,7 @@ public class weapon_1911 : MonoBehaviour
 
             if (idle)
             {
-                Weapon_animator.SetInteger(gameObject.name, 2);
+                Weapon_animator.SetInteger(ispistol ? "1911" : gameObject.name, 2);
                 float random_Spread = Random.Range(Fire_spread, -Fire_spread);
 
                 if (playerWalk.duck)
@@ -227,11 +227,6 @@ public class weapon_1911 : MonoBehaviour
             //aim
             if (aim)
             {
-                GameObject Shoot_effect_aim = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
-                Shoot_effect_aim.transform.parent = Shoot_position.transform;
-                Destroy(Shoot_effect_aim, 0.1f);
-                AudioSource.PlayClipAtPoint(Shoot, Shoot_position.transform.position);
-
                 if (!ispistol)
                 {
                     Weapon_animator.SetInteger(gameObject.name, 4);
@@ -310,7 +305,7 @@ public class weapon_1911 : MonoBehaviour
                 Shoot_effective.transform.parent = Shoot_position.transform;
                 Destroy(Shoot_effective, 0.1f);
                 AudioSource.PlayClipAtPoint(Shoot, Shoot_position.transform.position);
-                Weapon_animator.SetInteger(gameObject.name, 4);
+                Weapon_animator.SetInteger(ispistol ? "1911" : gameObject.name, 4);
 
                 float random_Spread = Random.Range(Fire_spread, -Fire_spread);
                 random_Spread = random_Spread / 2;
@@ -367,7 +362,7 @@ public class weapon_1911 : MonoBehaviour
             }
         }
 
-        yield return new WaitForSeconds(Reload_sound.length);
+        yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 
         Destroy(sourcee);
 
