@@ -57,6 +57,17 @@ public class PlayerTests
 		Engine.Frame();
 		Assert.False(panel.activeSelf || close.activeSelf);
 
+		// the close button where the inventory button was: a finger held there opens it once, the next tap closes it
+		close.transform.position = inventory.transform.position;
+		Scene.Hold("inventory");
+		for (int frame = 0; frame < 4; frame++) Engine.Frame();
+		Assert.True(panel.activeSelf);
+		Scene.Hold();
+		Engine.Frame();
+		Scene.Hold("inventory");
+		Engine.Frame();
+		Assert.False(panel.activeSelf);
+
 		Scene.Hold("menu");
 		Engine.Frame();
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);

@@ -59,19 +59,23 @@ public class ShopTests
 		RectTransform Bar() => (RectTransform)new GameObject("bar", typeof(RectTransform)).transform;
 		RectTransform accuracy = Bar(), fireRate = Bar(), damage = Bar();
 		accuracy.sizeDelta = fireRate.sizeDelta = damage.sizeDelta = new Vector2(200, 10);
-		Shop_handler entry = Scene.Obj("20,usas,30,4,gasammo,0.1,300,40").Add<Shop_handler>(s => { s.Player = player; s.Price = Scene.Text(); s.Magazine = Scene.Text();
+		Shop_handler entry = Scene.Obj("20,usas,30,4.5,gasammo,0.1,300,40").Add<Shop_handler>(s => { s.Player = player; s.Price = Scene.Text(); s.Magazine = Scene.Text();
 			s.ammo_type = Scene.Text(); s.Accuracy = accuracy; s.Fire_rate = fireRate; s.damage = damage; s.Ammo_types_to_buy = ammo; s.Slot_nummer = 2;
 			s.Use_weapon = use.gameObject; s.Buy_weapon = buy.gameObject; });
 		Scene.Wake();
 		Engine.Frame();
 
-		entry.ActiveGui();
+		// the stats read the same on a phone set to German
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { entry.ActiveGui(); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 		Assert.True(hands.weapon_mesh[19].activeSelf);
 		Assert.Equal("300 $", entry.Price.text);
 		Assert.Equal("30", entry.Magazine.text);
 		Assert.Equal("gasammo", entry.ammo_type.text);
 		Assert.Equal(new[] { true, false, false, false, false, false, false }, ammo.Select(a => a.activeSelf));
-		Assert.Equal(36, accuracy.sizeDelta.x, 3);	// 200 / 200 * (40 - 4)
+		Assert.Equal(35.5f, accuracy.sizeDelta.x, 3);	// 200 / 200 * (40 - 4.5)
 		Assert.Equal(200 / 300f * 100, fireRate.sizeDelta.x, 3);
 		Assert.Equal(8, damage.sizeDelta.x, 3);
 		Assert.True(buy.gameObject.activeSelf && !use.gameObject.activeSelf);

@@ -219,6 +219,11 @@ public class ZombieTests
 		Assert.Equal(0, spawner.pause);
 		Assert.Equal(zombies + 1, Zombies().Length);
 		Assert.Equal("wave:1  " + spawner.Active_zombies_map + "/25", spawner.wave_gui.text);
+
+		// waves 13 to 15 spawn as well
+		spawner.wave = 13;
+		Engine.Run(6);
+		Assert.Equal(zombies + 2, Zombies().Length);
 	}
 
 	static float[] Blocks() => GameObject.FindGameObjectsWithTag("block").Select(b => b.transform.position.z).ToArray();
@@ -232,7 +237,7 @@ public class ZombieTests
 		Active_chuck chunks = player.GetComponent<Active_chuck>();
 		Scene.Wake();
 
-		Assert.InRange(terrain.Terrain_lenght.Count, 120, 144);
+		Assert.Equal(120, terrain.Terrain_lenght.Count);
 		Assert.Equal(new[] { 2f, 2f, 4f, 4f }, terrain.Terrain_lenght.Take(4));
 		Assert.All(terrain.Terrain_high, h => Assert.Equal(0, h % 2));
 		Assert.Equal(chunks.ChuckBegin.Count, chunks.BuildedChucks.Count);

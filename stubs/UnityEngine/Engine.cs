@@ -28,6 +28,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); colliders.Clear(); coroutines.Clear(); destroys.Clear(); contacts.Clear();
 			time = 0; frameCount = 0; quit = false;
 			Input.touches = new Touch[0];
+			Input.NextFrame();
 		}
 
 		// marks an object with its children as a prefab: an asset outside the scene
@@ -47,6 +48,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			time = ++frameCount * deltaTime;
+			Input.NextFrame();
 			behaviours.RemoveAll(b => b.destroyed);
 			colliders.RemoveAll(c => c.destroyed);
 			objects.RemoveAll(g => g.destroyed);

@@ -102,7 +102,10 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position;
+		public TouchPhase phase;
 	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public enum KeyCode { A, D, R, S, W }
 
@@ -110,6 +113,14 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Touch[] touches { get; set; } = new Touch[0];
+		static Vector2[] held = new Vector2[0];
+		// each frame: a finger where one was the frame before has stayed, any other has just begun
+		internal static void NextFrame()
+		{
+			for (int i = 0; i < touches.Length; i++)
+				touches[i].phase = Array.IndexOf(held, touches[i].position) >= 0 ? TouchPhase.Stationary : TouchPhase.Began;
+			held = Array.ConvertAll(touches, t => t.position);
+		}
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		public static readonly HashSet<string> buttons = new HashSet<string>();
 		public static bool GetKey(KeyCode key) => keys.Contains(key);

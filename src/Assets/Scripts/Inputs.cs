@@ -118,8 +118,8 @@ public class Inputs : MonoBehaviour
 				slot4.GetComponent<Load_slot>().change_Slot();
 			}	
 			
-			//wenn man auf inventar taped
-			if(touch.collider.tag == "inventory")
+			//wenn man auf inventar taped (nur beim Aufsetzen des Fingers)
+			if(touch.collider.tag == "inventory" && Lele.phase == TouchPhase.Began)
 			{
 				inventory.GetComponent<Set_active_of>().ChangeStaat();
 				
@@ -132,7 +132,7 @@ public class Inputs : MonoBehaviour
 				buy_ammo_pistol.GetComponent<ammo_gas>().UpdateAmmo();
 			}
 			//wenn man Inventar schliesst
-			if(touch.collider.tag == "Close_inventory")
+			if(touch.collider.tag == "Close_inventory" && Lele.phase == TouchPhase.Began)
 			{
 				//=>status des Inventars wird gewecheselt
 				inventory.GetComponent<Set_active_of>().ChangeStaat();

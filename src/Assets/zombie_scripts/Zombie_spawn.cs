@@ -108,7 +108,7 @@ public class Zombie_spawn : MonoBehaviour {
 
 		if(wave < 4 && alreaddy_spawned_wave > 0 && Active_zombies_map < 40)
 		{
-			if(random_zombie > 1 && random_zombie < 25)
+			if(random_zombie > -1 && random_zombie < 25)
 			{
 				Zomibe1_spawn();
 
@@ -139,7 +139,7 @@ public class Zombie_spawn : MonoBehaviour {
 		{
 			if(alreaddy_spawned_wave > 0 && Active_zombies_map < 40)
 			{
-				if(random_zombie > 1 && random_zombie < 20)
+				if(random_zombie > -1 && random_zombie < 20)
 				{
 					Zomibe1_spawn();
 
@@ -178,11 +178,11 @@ public class Zombie_spawn : MonoBehaviour {
 
 		}
 		
-		if(wave < 12 && wave > 7 || wave == 12)
+		if(wave < 12 && wave > 8 || wave == 12)
 		{
 			if(alreaddy_spawned_wave > 0 && Active_zombies_map < 40)
 			{
-				if(random_zombie > 1 && random_zombie < 10)
+				if(random_zombie > -1 && random_zombie < 10)
 				{
 					Zomibe1_spawn();
 
@@ -219,11 +219,11 @@ public class Zombie_spawn : MonoBehaviour {
 				}
 			}
 		}
-		if(wave > 16 || wave == 16)
+		if(wave > 12)
 		{
 			if(alreaddy_spawned_wave > 0 && Active_zombies_map < 40)
 			{
-				if(random_zombie > 1 && random_zombie < 20)
+				if(random_zombie > -1 && random_zombie < 20)
 				{
 					Zomibe1_spawn();
 
@@ -243,7 +243,7 @@ public class Zombie_spawn : MonoBehaviour {
 					Zomibe4_spawn();
 
 				}
-				if(random_zombie > 49 && random_zombie < 90)
+				if(random_zombie > 49 && random_zombie < 80)
 				{
 					Zomibe5_spawn();
 

@@ -209,7 +209,7 @@ public class VoxelTerrain : MonoBehaviour
             Terrain_lenght.Add(Current_posi.z);
             Terrain_high.Add(high + Start_origin_block.transform.position.y);
 
-            int RandomMitte = Random.Range(1, 3);//Random ZAhl für größe des Blockes in der mitte 1=1x1x2 2=2x2x2 3=3x3x2
+            int RandomMitte = Random.Range(1, 4);//Random ZAhl für größe des Blockes in der mitte 1=1x1x2 2=2x2x2 3=3x3x2
              
             if (high < lastHigh)
             {
@@ -489,10 +489,10 @@ public class VoxelTerrain : MonoBehaviour
             this.Obj_Posi.Clear();
             this.Objs_Chucks.Clear();
 
+            Zähler_außen += RandomLevelLenght;
             RandomHigh = Random.Range(-1, 2);//erstellung der Höhe in der mitte
             RandomLevelLenght = Random.Range(3,7)*2;
             already_built = already_built + Länge_z;
-            Zähler_außen += RandomLevelLenght;
         }
     }
 }
