@@ -254,7 +254,7 @@ public class flameThrower : MonoBehaviour {
 			Weapon_animator.SetInteger(this.gameObject.name,3);
 		}
 		
-		yield return new WaitForSeconds(Reload_sound.length);
+		yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 		
 		Destroy(sourcee);
 		

@@ -240,11 +240,6 @@ public class k98 : MonoBehaviour {
 		
 					if (aim == true)
 					{
-						//Produce Muzzel ------------------------------
-						GameObject particleShoot1 = Instantiate (Shoot_particle, Shoot_position.transform.position, this.transform.rotation);
-			 			particleShoot1.transform.parent = Shoot_position.transform;
-			 			Destroy(particleShoot1, 0.1f);
-
 						AudioSource.PlayClipAtPoint(shoot_aim, Shoot_position.transform.position);
 
 						Weapon_animator.SetInteger(this.gameObject.name, 4);
@@ -376,7 +371,7 @@ public class k98 : MonoBehaviour {
 
 
 		//Warte auf ende
-		yield return new WaitForSeconds(0.9f);
+		yield return new WaitForSeconds(0.9f / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 
 		Destroy(sourcee);
 

@@ -321,7 +321,7 @@ public class ksg : MonoBehaviour {
 
                     AudioSource.PlayClipAtPoint(Reload_case, transform.position);
 
-                    yield return new WaitForSeconds(Reload_case.length);
+                    yield return new WaitForSeconds(Reload_case.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 
                     AudioSource source = gameObject.AddComponent<AudioSource>();
                     source.clip = Reload_case;
@@ -340,7 +340,7 @@ public class ksg : MonoBehaviour {
 
                     Weapon_animator.SetInteger(gameObject.name, 1);
 
-                    yield return new WaitForSeconds(Reload_case.length);
+                    yield return new WaitForSeconds(Reload_case.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 
                     Destroy(source);
                 }

@@ -184,7 +184,7 @@ public class law : MonoBehaviour {
 
         }
 
-        yield return new WaitForSeconds(Reload_sound.length);
+        yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
         Destroy(sourcee);
         if (Bullets > 0 && !already_reload)
         {
