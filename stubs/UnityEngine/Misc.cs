@@ -105,7 +105,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary }
 
 	public enum KeyCode { A, D, R, S, W }
 
