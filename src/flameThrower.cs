@@ -115,6 +115,11 @@ public class flameThrower : MonoBehaviour {
 		Current_ammo_text.text = Magazine+" / "+PlayerPrefs.GetInt(MunitionType);		//aktuelle Munition updaten
 	}
 	
+	void OnDisable()	//Unity beendet die Coroutinen einer weggelegten Waffe
+	{
+		shoot_in_process = false;
+	}
+
 	void Update () 
 	{
 		//Den aktuellen Stand vom  User holen
@@ -179,7 +184,6 @@ public class flameThrower : MonoBehaviour {
 		}
 		if(shoot == false)
 		{
-			shoot_in_process = false;
 			first_shoot = false;
 			Block_shoot = false;
 		}
@@ -233,6 +237,10 @@ public class flameThrower : MonoBehaviour {
 		if(shoot == true)
 		{
 			ShootCoroutine = StartCoroutine(shooting());
+		}
+		else
+		{
+			shoot_in_process = false;
 		}
 		
 		Block_shoot = false;

@@ -39,6 +39,14 @@ public class WeaponTests
 		Assert.Equal(9, PlayerPrefs.GetInt("pistolammo"));
 		Assert.Equal("5 / 9", pistol.Current_ammo_text.text);
 
+		// tapping fast does not beat the fire rate
+		for (int frame = 0; frame < 12; frame++)
+		{
+			if (frame % 2 == 0) Scene.Hold("hitunten"); else Scene.Hold();
+			Engine.Frame();
+		}
+		Assert.Equal(4, pistol.Magazine);
+
 		// the grenade launcher works as the law: one grenade, and its ammo in the inventory's refresh
 		Scene.Hold();
 		pistol.gameObject.SetActive(false);

@@ -118,6 +118,12 @@ public class k98 : MonoBehaviour {
 		Current_ammo_text.text = Magazine + " / " + PlayerPrefs.GetInt(MunitionType);
 	}
 	
+	// Unity stops the coroutines of a weapon that is put away
+	void OnDisable()
+	{
+		shoot_in_process = false;
+	}
+
 	private void Update() 
 	{
 		Current_ammo_text.text = Magazine + " / " + PlayerPrefs.GetInt(MunitionType);
@@ -193,7 +199,6 @@ public class k98 : MonoBehaviour {
 		//Make shooting easyer
 		if (shoot == false)
 		{
-			shoot_in_process = false;
 			first_shoot = false;
 			//Can Shoot
 			Block_shoot = false;
@@ -344,6 +349,10 @@ public class k98 : MonoBehaviour {
 		if (shoot == true)
 		{
 			ShootCoroutine = StartCoroutine(shooting());
+		}
+		else
+		{
+			shoot_in_process = false;
 		}
 
 		Block_shoot = false;

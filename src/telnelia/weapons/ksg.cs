@@ -85,6 +85,12 @@ public class ksg : MonoBehaviour {
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);
     }
 
+    // Unity stops the coroutines of a weapon that is put away
+    void OnDisable()
+    {
+        shoot_in_process = false;
+    }
+
     // Update is called once per frame
     void Update () {
 
@@ -143,7 +149,6 @@ public class ksg : MonoBehaviour {
         }
         if (!shoot)
         {
-            shoot_in_process = false;
             first_shoot = false;
             Block_shoot = false;
         }
@@ -292,6 +297,10 @@ public class ksg : MonoBehaviour {
         if (shoot)
         {
             ShootCoroutine = StartCoroutine(shooting());
+        }
+        else
+        {
+            shoot_in_process = false;
         }
         Block_shoot = false;
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);

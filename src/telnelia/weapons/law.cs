@@ -74,6 +74,12 @@ public class law : MonoBehaviour {
         Bullets = PlayerPrefs.GetInt(MunitionType);
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);
     }
+    // Unity stops the coroutines of a weapon that is put away
+    void OnDisable()
+    {
+        shoot_in_process = false;
+    }
+
     // Update is called once per frame
     void Update () {
 
@@ -125,7 +131,6 @@ public class law : MonoBehaviour {
 
         if (!shoot)
         {
-            shoot_in_process = false;
             first_shoot = false;
             Block_shoot = false;
         }

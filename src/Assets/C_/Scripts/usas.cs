@@ -68,6 +68,11 @@ public class usas : MonoBehaviour
         Shoot_position.transform.localEulerAngles = weaponShoot_Qua;
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);
     }
+    // Unity stops the coroutines of a weapon that is put away
+    void OnDisable()
+    {
+        shoot_in_process = false;
+    }
     // Update is called once per frame
     void Update()
     {
@@ -130,7 +135,6 @@ public class usas : MonoBehaviour
         }
         if (shoot == false)
         {
-            shoot_in_process = false;
             first_shoot = false;
             Block_shoot = false;
         }
@@ -243,6 +247,10 @@ public class usas : MonoBehaviour
         if (shoot == true)
         {
             ShootCoroutine = StartCoroutine(shooting());
+        }
+        else
+        {
+            shoot_in_process = false;
         }
         Block_shoot = false;
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);

@@ -109,6 +109,12 @@ public class weapon_1911 : MonoBehaviour
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);
     }
 
+    // Unity stops the coroutines of a weapon that is put away
+    void OnDisable()
+    {
+        shoot_in_process = false;
+    }
+
     void Update()
     {
         Current_ammo_text.text = Magazine.ToString() + " / " + PlayerPrefs.GetInt(MunitionType);
@@ -185,7 +191,6 @@ public class weapon_1911 : MonoBehaviour
 
         if (!shoot)
         {
-            shoot_in_process = false;
             first_shoot = false;
             Block_shoot = false;
         }
@@ -326,6 +331,10 @@ public class weapon_1911 : MonoBehaviour
         StopCoroutine(ShootCoroutine);
         if(shoot){
              ShootCoroutine = StartCoroutine(shooting());
+        }
+        else
+        {
+            shoot_in_process = false;
         }
 
         Block_shoot = false;
