@@ -40,7 +40,7 @@ public class Active_chuck : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         for (int i = 0; i < BuildedChucks.Count; i++)
         {
-            if (ChuckEnd[i] + (float)AktivierungChuck_abstand > base.transform.position.z && ChuckBegin[i] - (float)AktivierungChuck_abstand < base.transform.position.z)
+            if (ChuckEnd[i] + AktivierungChuck_abstand > base.transform.position.z && ChuckBegin[i] - AktivierungChuck_abstand < base.transform.position.z)
             {
                 if (!Already_Active_Rebuild[i])
                 {

@@ -73,14 +73,14 @@ public class Shop_handler : MonoBehaviour {
             Use_weapon.SetActive(true);
             Buy_weapon.SetActive(false);
             Use_weapon.GetComponent<Intems_buy_use>().ID = System.Convert.ToInt32(ZwischenWert_ID);
-            Use_weapon.GetComponent<Intems_buy_use>().Slot_Number = System.Convert.ToInt32(Slot_nummer);
+            Use_weapon.GetComponent<Intems_buy_use>().Slot_Number = Slot_nummer;
             Use_weapon.GetComponent<Intems_buy_use>().Object_name = zwischenwert_name;
             Use_weapon.GetComponent<Intems_buy_use>().price = System.Convert.ToInt32(zwischenwert_preis);
         }
         if (PlayerPrefs.GetInt(zwischenwert_name) == 0)
         {
             Buy_weapon.GetComponent<Intems_buy_use>().ID = System.Convert.ToInt32(ZwischenWert_ID);
-            Buy_weapon.GetComponent<Intems_buy_use>().Slot_Number = System.Convert.ToInt32(Slot_nummer);
+            Buy_weapon.GetComponent<Intems_buy_use>().Slot_Number = Slot_nummer;
             Buy_weapon.GetComponent<Intems_buy_use>().Object_name = zwischenwert_name;
             Buy_weapon.GetComponent<Intems_buy_use>().price = System.Convert.ToInt32(zwischenwert_preis);
             Use_weapon.SetActive(false);

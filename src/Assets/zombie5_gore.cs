@@ -88,7 +88,7 @@ public class zombie5_gore : MonoBehaviour
 				GameObject blood;
 				
 				
-				blood = Instantiate (Blood_head_bust, Head_bust_postion_bone . transform . position, Head_bust_postion_bone . transform . rotation) as GameObject;
+				blood = Instantiate (Blood_head_bust, Head_bust_postion_bone . transform . position, Head_bust_postion_bone . transform . rotation);
 
 
 				blood . transform . parent = Head_bust_postion_bone . transform;
@@ -99,10 +99,10 @@ public class zombie5_gore : MonoBehaviour
 				AudioSource . PlayClipAtPoint (sound_cut_Head, transform . position);
 				GameObject dismembered_body;
 				if (already_burn == true) {
-					dismembered_body = Instantiate (Head_burn, transform . position, transform . rotation) as GameObject;
+					dismembered_body = Instantiate (Head_burn, transform . position, transform . rotation);
 
 				} else {
-					dismembered_body = Instantiate (Head, transform . position, transform . rotation) as GameObject;
+					dismembered_body = Instantiate (Head, transform . position, transform . rotation);
 				}
 				int X, Y, Z, U, full;
 				X = Random . Range (1, 100000);
@@ -116,7 +116,7 @@ public class zombie5_gore : MonoBehaviour
 				Bone_in_zombie . transform . localPosition = new Vector3 (-1.96383F, 9.685755E-08F, 0);
 
 				GameObject blood2;
-				blood2 = Instantiate (Blood_head_bust, Head_bust_postion_bone . transform . position, Head_bust_postion_bone . transform . rotation) as GameObject;
+				blood2 = Instantiate (Blood_head_bust, Head_bust_postion_bone . transform . position, Head_bust_postion_bone . transform . rotation);
 
 				blood2 . transform . parent = Head_bust_postion_bone . transform;
 				blood2 . transform . parent = null;
@@ -133,7 +133,7 @@ public class zombie5_gore : MonoBehaviour
 			foreach (RaycastHit Ray_Hit in hits) {
 				if (Ray_Hit . collider. tag == "block") {
 
-					GameObject blood_da = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation)as GameObject;
+					GameObject blood_da = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation);
 
 					blood_da . GetComponent<Renderer> () . material . mainTexture =BLood_Decals [Random_blood];
 
@@ -167,7 +167,7 @@ public class zombie5_gore : MonoBehaviour
 				AudioSource . PlayClipAtPoint (sound_cut_body, transform . position);
 				
 				GameObject blood;
-				blood = Instantiate (Body_cut_Blood, Body_cut_Blood_postion_bone . transform . position, Body_cut_Blood_postion_bone . transform . rotation) as GameObject;
+				blood = Instantiate (Body_cut_Blood, Body_cut_Blood_postion_bone . transform . position, Body_cut_Blood_postion_bone . transform . rotation);
 
 				blood . transform . parent = Body_cut_Blood_postion_bone . transform;
 				blood . transform . parent = null;
@@ -178,7 +178,7 @@ public class zombie5_gore : MonoBehaviour
 				if (already_burn == false) {
 					Zombie_skin_parts . materials [2].mainTexture = Body_blood_alpha;
 					GameObject dismembered_body;
-					dismembered_body = Instantiate (Body, transform . position, transform . rotation) as GameObject;
+					dismembered_body = Instantiate (Body, transform . position, transform . rotation);
 					int X, Y, Z, U, full;
 					X = Random . Range (1, 100000);
 					Y = Random . Range (1, 1000);
@@ -194,7 +194,7 @@ public class zombie5_gore : MonoBehaviour
 				} else {
 					Zombie_skin_parts . materials [2].mainTexture = Burn_Skin;
 					GameObject Burn_body;
-					Burn_body = Instantiate (Body_burn, transform . position, transform . rotation) as GameObject;
+					Burn_body = Instantiate (Body_burn, transform . position, transform . rotation);
 					int X, Y, Z, U, full;
 					X = Random . Range (1, 100000);
 					Y = Random . Range (1, 1000);
@@ -219,7 +219,7 @@ public class zombie5_gore : MonoBehaviour
 			hits = Physics . RaycastAll (ray, 10);
 			foreach (RaycastHit Ray_Hit in hits) {
 				if (Ray_Hit . collider. tag == "block") {
-					GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation)as GameObject;
+					GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation);
 
 					blood . GetComponent<Renderer> () . material . mainTexture  = BLood_Decals [Random_blood];
 
@@ -249,7 +249,7 @@ public class zombie5_gore : MonoBehaviour
 			hits = Physics . RaycastAll (ray, 10);
 			foreach (RaycastHit Ray_Hit in hits) {
 				if (Ray_Hit . collider. tag == "block") {
-					GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation)as GameObject;
+					GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation);
 
 					blood . GetComponent<Renderer> () . material . mainTexture  = BLood_Decals [Random_blood2];
 
@@ -277,7 +277,7 @@ public class zombie5_gore : MonoBehaviour
 			hits = Physics . RaycastAll (ray, 10);
 			foreach (RaycastHit Ray_Hit in hits) {
 				if (Ray_Hit . collider. tag == "block") {
-					GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation)as GameObject;
+					GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation);
 
 					blood . GetComponent<Renderer> () . material . mainTexture  = BLood_Decals [Random_blood2];
 
@@ -285,7 +285,7 @@ public class zombie5_gore : MonoBehaviour
 			}
 
 			GameObject blood2;
-			blood2 = Instantiate (Body_cut_Blood, Body_cut_Blood_postion_bone . transform . position, Body_cut_Blood_postion_bone . transform . rotation) as GameObject;
+			blood2 = Instantiate (Body_cut_Blood, Body_cut_Blood_postion_bone . transform . position, Body_cut_Blood_postion_bone . transform . rotation);
 
 			blood2 . transform . localScale = blood2 . transform . localScale * 5;
 			blood2 . transform . parent = Body_cut_Blood_postion_bone . transform;
@@ -328,7 +328,7 @@ public class zombie5_gore : MonoBehaviour
 		RaycastHit[] hits = Physics . RaycastAll (ray, 10);
 		foreach (RaycastHit Ray_Hit in hits) {
 			if (Ray_Hit . collider. tag == "block") {
-				GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation)as GameObject;
+				GameObject blood = Instantiate(blood_decal, Ray_Hit . point + new Vector3 (0, 0.01F, 0), Spawn_blood_decal . transform . rotation);
 
 				blood . GetComponent<Renderer> () . material . mainTexture  = BLood_Decals [Random_blood2];
 

@@ -89,7 +89,7 @@ public class bullet : MonoBehaviour {
 			}
 
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 		if (other.tag == "zombie1_body") {
@@ -130,7 +130,7 @@ public class bullet : MonoBehaviour {
 			executed_dmg = false;
 
 
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 		}
@@ -174,7 +174,7 @@ public class bullet : MonoBehaviour {
 
 			executed_dmg = false;
 
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 
@@ -214,7 +214,7 @@ public class bullet : MonoBehaviour {
 
 			executed_dmg = false;
 
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 		}
@@ -258,7 +258,7 @@ public class bullet : MonoBehaviour {
 			}
 
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 
@@ -298,7 +298,7 @@ public class bullet : MonoBehaviour {
 
 			executed_dmg = false;
 
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 
@@ -339,7 +339,7 @@ public class bullet : MonoBehaviour {
 			}
 
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 
@@ -377,7 +377,7 @@ public class bullet : MonoBehaviour {
 
 			}
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 
@@ -448,7 +448,7 @@ public class bullet : MonoBehaviour {
 			}
 
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 
@@ -488,7 +488,7 @@ public class bullet : MonoBehaviour {
 			executed_dmg = false;
 
 
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 		}
@@ -525,7 +525,7 @@ public class bullet : MonoBehaviour {
 			}
 
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 
@@ -563,7 +563,7 @@ public class bullet : MonoBehaviour {
 
 			}
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 
@@ -601,7 +601,7 @@ public class bullet : MonoBehaviour {
 			}
 
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 
@@ -639,7 +639,7 @@ public class bullet : MonoBehaviour {
 
 			}
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 
@@ -678,7 +678,7 @@ public class bullet : MonoBehaviour {
 			}
 
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform;
 		}
 
@@ -716,7 +716,7 @@ public class bullet : MonoBehaviour {
 
 			}
 			executed_dmg = false;
-			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation) as GameObject ;
+			GameObject splatter = Instantiate (Blood_splatter, transform.position, transform.rotation);
 			splatter.transform.parent = other.transform ;
 
 

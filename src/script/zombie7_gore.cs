@@ -98,7 +98,7 @@ public class zombie7_gore : MonoBehaviour
       if (destroyAble && !cutOff)
       {
         AudioSource.PlayClipAtPoint(sound_Head_bust, transform.position);
-        GameObject bl = (GameObject)Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
+        GameObject bl = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
         bl.transform.parent = Head_bust_postion_bone.transform;
         bl.transform.parent = null;
       }
@@ -109,11 +109,11 @@ public class zombie7_gore : MonoBehaviour
         GameObject cutted_head;
         if (already_burn)
         {
-          cutted_head = (GameObject)Instantiate(Head_burn, transform.position, transform.rotation);
+          cutted_head = Instantiate(Head_burn, transform.position, transform.rotation);
         }
         else
         {
-          cutted_head = (GameObject)Instantiate(Head, transform.position, transform.rotation);
+          cutted_head = Instantiate(Head, transform.position, transform.rotation);
         }
 
         int ran = Random.Range(1, 100000);
@@ -132,7 +132,7 @@ public class zombie7_gore : MonoBehaviour
 
 
 
-        GameObject bl = (GameObject)Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
+        GameObject bl = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
         bl.transform.parent = Head_bust_postion_bone.transform;
         bl.transform.parent = null;
       }
@@ -151,7 +151,7 @@ public class zombie7_gore : MonoBehaviour
       {
         if (hit.collider.tag == "block")
         {
-          GameObject bl = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+          GameObject bl = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
           bl.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
         }
       }
@@ -183,7 +183,7 @@ public class zombie7_gore : MonoBehaviour
       if (destroyAble && cutOff)
       {
         AudioSource.PlayClipAtPoint(sound_cut_body, transform.position);
-        GameObject bl = (GameObject)Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
+        GameObject bl = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
         bl.transform.parent = Body_cut_Blood_postion_bone.transform;
         bl.transform.parent = null;
 
@@ -195,7 +195,7 @@ public class zombie7_gore : MonoBehaviour
         {
           Zombie_skin_parts.materials[1].mainTexture = Body_blood_alpha;
 		  
-          GameObject cutted_body = (GameObject)Instantiate(Body, transform.position, transform.rotation);
+          GameObject cutted_body = Instantiate(Body, transform.position, transform.rotation);
 
           int ran = Random.Range(1, 100000);
           int ran1 = Random.Range(1, 1000);
@@ -216,7 +216,7 @@ public class zombie7_gore : MonoBehaviour
         {
           Zombie_skin_parts.materials[2].mainTexture = Burn_Skin;
 
-          GameObject cutted_body = (GameObject)Instantiate(Body_burn, transform.position, transform.rotation);
+          GameObject cutted_body = Instantiate(Body_burn, transform.position, transform.rotation);
 
           int ran = Random.Range(1, 100000);
           int ran1 = Random.Range(1, 1000);
@@ -244,7 +244,7 @@ public class zombie7_gore : MonoBehaviour
       {
         if (hit.collider.tag == "block")
         {
-          GameObject bl = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+          GameObject bl = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
           bl.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
         }
       }
@@ -268,7 +268,7 @@ public class zombie7_gore : MonoBehaviour
     {
       if (hit.collider.tag == "block")
       {
-        GameObject bl = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+        GameObject bl = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
         bl.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
       }
     }
@@ -293,13 +293,13 @@ public class zombie7_gore : MonoBehaviour
       {
         if (hit.collider.tag == "block")
         {
-          GameObject bl = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+          GameObject bl = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
           bl.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
         }
       }
 
 
-      GameObject bll = (GameObject)Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
+      GameObject bll = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
       bll.transform.localScale = bll.transform.localScale * 5;
       bll.transform.parent = Body_cut_Blood_postion_bone.transform;
       bll.transform.parent = null;
@@ -345,7 +345,7 @@ public class zombie7_gore : MonoBehaviour
     {
       if (hit.collider.tag == "block")
       {
-        GameObject bl = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+        GameObject bl = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
         bl.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
       }
     }

@@ -281,7 +281,7 @@ public class item_choose : MonoBehaviour {
 		//deactivate all weapons
 		for(int i = 0; i < 43; i++)
 		{
-			Player.SetInteger(weapon_mesh[i].name.ToString(), 10);
+			Player.SetInteger(weapon_mesh[i].name, 10);
 		}
 
 		//Deactivate all Extra colliders

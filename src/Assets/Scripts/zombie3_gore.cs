@@ -76,7 +76,7 @@ public class zombie3_gore : MonoBehaviour {
 			if(destroyAble == true && cutOff == false)
 			{
 				AudioSource.PlayClipAtPoint(sound_Head_bust , transform.position);
-				GameObject Blood_pulver = (GameObject)Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
+				GameObject Blood_pulver = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
 				Blood_pulver.transform.parent = Head_bust_postion_bone.transform;
 				Blood_pulver.transform.parent = null;
 			}
@@ -90,12 +90,12 @@ public class zombie3_gore : MonoBehaviour {
 				
 				if(already_burn == true)
 				{
-					GameObject Head_spawned1 = (GameObject)Instantiate(Head_burn, transform.position, transform.rotation);
+					GameObject Head_spawned1 = Instantiate(Head_burn, transform.position, transform.rotation);
 					Head_to_spawn = Head_spawned1;
 				}
 				else
 				{
-					GameObject Head_spawned = (GameObject)Instantiate(Head, transform.position, transform.rotation);
+					GameObject Head_spawned = Instantiate(Head, transform.position, transform.rotation);
 					Head_to_spawn = Head_spawned;
 				}
 				
@@ -111,7 +111,7 @@ public class zombie3_gore : MonoBehaviour {
 				Head_bone.transform.parent = Head_spawn_bone.transform;
 				Head_bone.transform.localPosition = new Vector3(-1.96383f,9.685755E-08f,0);
 				
-				GameObject Blood_pulver = (GameObject)Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
+				GameObject Blood_pulver = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
 				Blood_pulver.transform.parent = Head_bust_postion_bone.transform;
 				Blood_pulver.transform.parent = null;
 
@@ -139,7 +139,7 @@ public class zombie3_gore : MonoBehaviour {
 			{
 				if(hit.collider.tag == "block")
 				{
-					GameObject Blood_Spawning = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+					GameObject Blood_Spawning = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 					Blood_Spawning.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 				}
 			}
@@ -176,7 +176,7 @@ public class zombie3_gore : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(sound_cut_body , transform.position);
 				
 				
-				GameObject Blood_pulver = (GameObject)Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
+				GameObject Blood_pulver = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
 				Blood_pulver.transform.parent = Body_cut_Blood_postion_bone.transform;
 				Blood_pulver.transform.parent = null;
 
@@ -187,7 +187,7 @@ public class zombie3_gore : MonoBehaviour {
 				if(already_burn ==false){
 					Zombie_skin_parts.materials[2].mainTexture = Body_blood_alpha;
 					
-					GameObject Body_spawned = (GameObject)Instantiate(Body, transform.position, transform.rotation);
+					GameObject Body_spawned = Instantiate(Body, transform.position, transform.rotation);
 								
 					int Random_name1 =  UnityEngine.Random.Range(1,100000);
 					int Random_name2 =  UnityEngine.Random.Range(1,1000);
@@ -205,7 +205,7 @@ public class zombie3_gore : MonoBehaviour {
 				else{
 					Zombie_skin_parts.materials[2].mainTexture = Burn_Skin;
 					
-					GameObject Body_spawned = (GameObject)Instantiate(Body_burn, transform.position, transform.rotation);
+					GameObject Body_spawned = Instantiate(Body_burn, transform.position, transform.rotation);
 					
 					int Random_name1 = UnityEngine.Random.Range(1,100000);
 					int Random_name2 = UnityEngine.Random.Range(1,1000);
@@ -239,7 +239,7 @@ public class zombie3_gore : MonoBehaviour {
 			{
 				if(hit.collider.tag == "block")
 				{
-					GameObject Blood_Spawning = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+					GameObject Blood_Spawning = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 					Blood_Spawning.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 				}
 			}
@@ -273,7 +273,7 @@ public class zombie3_gore : MonoBehaviour {
 			
 			foreach(var hit in ray) {
 				if(hit.collider.tag == "block") {
-					GameObject Blood_Spawning = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+					GameObject Blood_Spawning = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 					Blood_Spawning.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 					Blood_Spawning.transform.localScale *= 0.7f;
 				}
@@ -307,14 +307,14 @@ public class zombie3_gore : MonoBehaviour {
 			{
 				if(hit.collider.tag == "block")
 				{
-					GameObject Blood_Spawning = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+					GameObject Blood_Spawning = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 					Blood_Spawning.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 					Blood_Spawning.transform.localScale *= 1.5f;
 				}
 			}
 			
 			
-			GameObject Blood_pulver = (GameObject)Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
+			GameObject Blood_pulver = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
 			
 			Blood_pulver.transform.localScale *= 5;
 			
@@ -371,7 +371,7 @@ public class zombie3_gore : MonoBehaviour {
 		{
 			if(hit.collider.tag == "block")
 			{
-				GameObject Blood_Spawning = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+				GameObject Blood_Spawning = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 				Blood_Spawning.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 				Blood_Spawning.transform.localScale *= 1.5f;
 			}

@@ -155,7 +155,7 @@ public class zombie6_gore : MonoBehaviour {
                 if (hit.collider.tag == "block")
                 {
 
-                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
 
                 }
@@ -248,7 +248,7 @@ public class zombie6_gore : MonoBehaviour {
                 if (hit.collider.tag == "block")
                 {
 
-                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
 
                 }
@@ -285,7 +285,7 @@ public class zombie6_gore : MonoBehaviour {
             if (hit.collider.tag == "block")
             {
 
-                GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                 b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
 
             }
@@ -315,7 +315,7 @@ public class zombie6_gore : MonoBehaviour {
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
                 }
             }
@@ -382,7 +382,7 @@ public class zombie6_gore : MonoBehaviour {
             if (hit.collider.tag == "block")
             {
 
-                GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                 b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
             }
         }

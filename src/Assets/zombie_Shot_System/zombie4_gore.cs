@@ -121,7 +121,7 @@ public class zombie4_gore : MonoBehaviour {
 				{
 					AudioSource.PlayClipAtPoint(sound_Head_bust , transform.position);
 					
-					GameObject Blood_bust = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation) as GameObject;
+					GameObject Blood_bust = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation);
 					Blood_bust.transform.parent = Head_bust_postion_bone.transform;
 					Blood_bust.transform.parent = null;
 					
@@ -136,21 +136,21 @@ public class zombie4_gore : MonoBehaviour {
 					//--------Spawn cut Head--------
 					if(already_burn)
 					{
-						GameObject Head_cuted = Instantiate(Head_burn,transform.position,transform.rotation) as GameObject;
+						GameObject Head_cuted = Instantiate(Head_burn,transform.position,transform.rotation);
 						myHead=Head_cuted;
 						
 					}else
 					{
-						GameObject Head_cuted2 = Instantiate(Head,transform.position,transform.rotation) as GameObject;
+						GameObject Head_cuted2 = Instantiate(Head,transform.position,transform.rotation);
 						myHead=Head_cuted2;
 					}
 
 
 					//--------Rename head------
-					int i1 = Random.Range((int)1, (int)100000);
-					int i2 = Random.Range((int)1, (int)100000);
-					int i3 = Random.Range((int)1, (int)100000);
-					int i4 = Random.Range((int)1, (int)100000);
+					int i1 = Random.Range(1, 100000);
+					int i2 = Random.Range(1, 100000);
+					int i3 = Random.Range(1, 100000);
+					int i4 = Random.Range(1, 100000);
 
 					int final_number = (i1+i2+i3+i4);
 					
@@ -163,7 +163,7 @@ public class zombie4_gore : MonoBehaviour {
 					bone_of_head.transform.localPosition= new Vector3(-1.96383f,1.157292e-07f,0);
 
 					//--------head cut Blood--------
-					GameObject Blood_cut_head = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation) as GameObject;
+					GameObject Blood_cut_head = Instantiate(Blood_head_bust,Head_bust_postion_bone.transform.position,Head_bust_postion_bone.transform.rotation);
 					Blood_cut_head.transform.parent = Head_bust_postion_bone.transform;
 					Blood_cut_head.transform.parent = null;
 					
@@ -195,7 +195,7 @@ public class zombie4_gore : MonoBehaviour {
 					if (hit_ran.collider.tag == "block") 
 					{
 
-						GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
+						GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 						
 						blood_terrain_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Blood_decal_random];
 						
@@ -249,7 +249,7 @@ public class zombie4_gore : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(sound_cut_body , transform.position);
 					
 					//-------Surprise cut
-					GameObject cuted_body_effect =Instantiate(Body_cut_Blood,Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation) as GameObject;
+					GameObject cuted_body_effect =Instantiate(Body_cut_Blood,Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
 					cuted_body_effect.transform.parent = Body_cut_Blood_postion_bone.transform;
 					cuted_body_effect.transform.parent = null;
 					
@@ -261,12 +261,12 @@ public class zombie4_gore : MonoBehaviour {
 					{
 						Zombie_skin_parts.materials[1].mainTexture = Body_blood_alpha;
 
-						GameObject cuted_main = Instantiate(Body,transform.position,transform.rotation) as GameObject;
+						GameObject cuted_main = Instantiate(Body,transform.position,transform.rotation);
 						
-						int i1 = Random.Range((int)1, (int)100000);
-						int i2 = Random.Range((int)1, (int)1000);
-						int i3 = Random.Range((int)1, (int)100000);
-						int i4 = Random.Range((int)1, (int)10000);
+						int i1 = Random.Range(1, 100000);
+						int i2 = Random.Range(1, 1000);
+						int i3 = Random.Range(1, 100000);
+						int i4 = Random.Range(1, 10000);
 						
 						int final_number = (i1+i2+i3+i4);
 						
@@ -290,14 +290,14 @@ public class zombie4_gore : MonoBehaviour {
 						Zombie_skin_parts.materials[2].mainTexture = Burn_Skin;
 						
 						//-------Spawn body
-						GameObject cuted_main2 = Instantiate(Body_burn,transform.position,transform.rotation) as GameObject;
+						GameObject cuted_main2 = Instantiate(Body_burn,transform.position,transform.rotation);
 						
 						
 						
-						int i1 = Random.Range((int)1, (int)100000);
-						int i2 = Random.Range((int)1, (int)1000);
-						int i3 = Random.Range((int)1, (int)100000);
-						int i4 = Random.Range((int)1, (int)10000);
+						int i1 = Random.Range(1, 100000);
+						int i2 = Random.Range(1, 1000);
+						int i3 = Random.Range(1, 100000);
+						int i4 = Random.Range(1, 10000);
 						
 						int final_number = (i1+i2+i3+i4);
 						
@@ -329,7 +329,7 @@ public class zombie4_gore : MonoBehaviour {
 					{
 						
 						//-------spawn coorect decal
-						GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
+						GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 						
 						blood_terrain_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Blood_decal_random];
 						
@@ -384,7 +384,7 @@ public class zombie4_gore : MonoBehaviour {
 			{
 
 				//-------put decal down -------
-				GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
+				GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 				
 				blood_terrain_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Blood_decal_random];
 				
@@ -427,7 +427,7 @@ public class zombie4_gore : MonoBehaviour {
 				{
 
 					//-------Apply for blood decal
-					GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
+					GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 					
 					blood_terrain_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 					
@@ -437,7 +437,7 @@ public class zombie4_gore : MonoBehaviour {
 
 			
 			//-------Exploshion gore--------
-			GameObject blood_particle_explosion =Instantiate(Body_cut_Blood,Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation) as GameObject;
+			GameObject blood_particle_explosion =Instantiate(Body_cut_Blood,Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
 			
 			blood_particle_explosion.transform.localScale = blood_particle_explosion.transform.localScale * 5.0f ;
 			
@@ -502,7 +502,7 @@ public class zombie4_gore : MonoBehaviour {
 			if (hit_ran.collider.tag == "block") 
 			{
 				//-------Set Blood decal--------
-				GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
+				GameObject blood_terrain_decal = Instantiate(blood_decal, hit_ran.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
 
 				blood_terrain_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 				

@@ -301,7 +301,7 @@ public class Zombie_spawn : MonoBehaviour {
 					Active_zombies_map ++;
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_01, spawn1.transform.position, this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_01, spawn1.transform.position, this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zombie01_gore>().zombie_spawn = this.gameObject;
 				}
@@ -312,7 +312,7 @@ public class Zombie_spawn : MonoBehaviour {
 					Active_zombies_map ++;
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_01, spawn2.transform.position, this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_01, spawn2.transform.position, this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zombie01_gore>().zombie_spawn = this.gameObject;
 				}
@@ -332,7 +332,7 @@ public class Zombie_spawn : MonoBehaviour {
 				
 					alreaddy_spawned_wave --;
 				
-					GameObject zombie_spawann = Instantiate(zombie_02, spawn1.transform.position, this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_02, spawn1.transform.position, this.transform.rotation);
 				
 					zombie_spawann.GetComponent<zobmie2_gore>().zombie_spawn = this.gameObject;
 				}
@@ -343,7 +343,7 @@ public class Zombie_spawn : MonoBehaviour {
 					
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_02, spawn2.transform.position, this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_02, spawn2.transform.position, this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zobmie2_gore>().zombie_spawn = this.gameObject;
 				}
@@ -362,7 +362,7 @@ public class Zombie_spawn : MonoBehaviour {
 					Active_zombies_map ++;
 					alreaddy_spawned_wave --;
 				
-					GameObject zombie_spawann = Instantiate(zombie_03, spawn1.transform.position,this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_03, spawn1.transform.position,this.transform.rotation);
 				
 					zombie_spawann.GetComponent<zombie3_gore>().zombie_spawn = this.gameObject;
 				}
@@ -373,7 +373,7 @@ public class Zombie_spawn : MonoBehaviour {
 					
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_03, spawn2.transform.position,this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_03, spawn2.transform.position,this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zombie3_gore>().zombie_spawn = this.gameObject;
 				}
@@ -393,7 +393,7 @@ public class Zombie_spawn : MonoBehaviour {
 				
 					alreaddy_spawned_wave --;
 				
-					GameObject zombie_spawann = Instantiate(zombie_04, spawn1.transform.position, this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_04, spawn1.transform.position, this.transform.rotation);
 				
 					zombie_spawann.GetComponent<zombie4_gore>().zombie_spawn = this.gameObject;
 				}
@@ -404,7 +404,7 @@ public class Zombie_spawn : MonoBehaviour {
 					
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_04, spawn2.transform.position, this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_04, spawn2.transform.position, this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zombie4_gore>().zombie_spawn = this.gameObject;
 				}
@@ -424,7 +424,7 @@ public class Zombie_spawn : MonoBehaviour {
 				
 					alreaddy_spawned_wave --;
 				
-					GameObject zombie_spawann = Instantiate(zombie_05, spawn1.transform.position,this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_05, spawn1.transform.position,this.transform.rotation);
 				
 					zombie_spawann.GetComponent<zombie5_gore>().zombie_spawn = this.gameObject;
 
@@ -436,7 +436,7 @@ public class Zombie_spawn : MonoBehaviour {
 			
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_05, spawn2.transform.position,this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_05, spawn2.transform.position,this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zombie5_gore>().zombie_spawn = this.gameObject;
 					
@@ -457,7 +457,7 @@ public class Zombie_spawn : MonoBehaviour {
 				
 				alreaddy_spawned_wave --;
 				
-				GameObject zombie_spawann = Instantiate(zombie_06, spawn1.transform.position,this.transform.rotation) as GameObject;
+				GameObject zombie_spawann = Instantiate(zombie_06, spawn1.transform.position,this.transform.rotation);
 				
 				zombie_spawann.GetComponent<zombie6_gore>().zombie_spawn = this.gameObject;
 				}
@@ -468,7 +468,7 @@ public class Zombie_spawn : MonoBehaviour {
 					
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_06, spawn2.transform.position,this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_06, spawn2.transform.position,this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zombie6_gore>().zombie_spawn = this.gameObject;
 				}
@@ -488,7 +488,7 @@ public class Zombie_spawn : MonoBehaviour {
 				
 				alreaddy_spawned_wave --;
 				
-				GameObject zombie_spawann = Instantiate(zombie_07, spawn1.transform.position, this.transform.rotation) as GameObject;
+				GameObject zombie_spawann = Instantiate(zombie_07, spawn1.transform.position, this.transform.rotation);
 				
 				zombie_spawann.GetComponent<zombie7_gore>().zombie_spawn = this.gameObject;
 				}
@@ -499,7 +499,7 @@ public class Zombie_spawn : MonoBehaviour {
 				
 				alreaddy_spawned_wave --;
 				
-				GameObject zombie_spawann = Instantiate(zombie_07, spawn2.transform.position, this.transform.rotation) as GameObject;
+				GameObject zombie_spawann = Instantiate(zombie_07, spawn2.transform.position, this.transform.rotation);
 				
 				zombie_spawann.GetComponent<zombie7_gore>().zombie_spawn = this.gameObject;
 				}
@@ -519,7 +519,7 @@ public class Zombie_spawn : MonoBehaviour {
 				
 				alreaddy_spawned_wave --;
 				
-				GameObject zombie_spawann = Instantiate(zombie_08, spawn1.transform.position, this.transform.rotation) as GameObject;
+				GameObject zombie_spawann = Instantiate(zombie_08, spawn1.transform.position, this.transform.rotation);
 				
 				zombie_spawann.GetComponent<zombie8_gore>().zombie_spawn = this.gameObject;
 				}
@@ -530,7 +530,7 @@ public class Zombie_spawn : MonoBehaviour {
 					
 					alreaddy_spawned_wave --;
 					
-					GameObject zombie_spawann = Instantiate(zombie_08, spawn2.transform.position, this.transform.rotation) as GameObject;
+					GameObject zombie_spawann = Instantiate(zombie_08, spawn2.transform.position, this.transform.rotation);
 					
 					zombie_spawann.GetComponent<zombie8_gore>().zombie_spawn = this.gameObject;
 

@@ -89,7 +89,7 @@ public class zombie8_gore : MonoBehaviour {
 			if(destroyAble == true && cutOff == false)
 			{
 				AudioSource.PlayClipAtPoint(sound_Head_bust, transform.position);
-				GameObject fireInstance2 = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position,  Head_bust_postion_bone.transform.rotation) as GameObject;
+				GameObject fireInstance2 = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position,  Head_bust_postion_bone.transform.rotation);
 				fireInstance2.transform.parent = Head_bust_postion_bone.transform;
 				fireInstance2.transform.parent = null;
 			}
@@ -99,10 +99,10 @@ public class zombie8_gore : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(sound_cut_Head, transform.position);
 				if(already_burn == false)
 				{
-					GameObject head = Instantiate(Head, transform.position,  transform.rotation) as GameObject;
+					GameObject head = Instantiate(Head, transform.position,  transform.rotation);
 					myHead = head;
 				}else{
-					GameObject head = Instantiate(Head_burn, transform.position,  transform.rotation) as GameObject;
+					GameObject head = Instantiate(Head_burn, transform.position,  transform.rotation);
 					myHead = head;
 				}
 
@@ -115,10 +115,10 @@ public class zombie8_gore : MonoBehaviour {
 
 				myHead.transform.name = int_Add.ToString();
 
-				GameObject Neck_in_Head = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001/Bone_006") as GameObject;
+				GameObject Neck_in_Head = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001/Bone_006");
 				Neck_in_Head.transform.parent = Head_spawn_bone.transform;
 				Neck_in_Head.transform.localPosition = new Vector3(-1.292618f, 0.0000000992441f, 0.06155326f);
-				GameObject fireInstance2 = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position,  Head_bust_postion_bone.transform.rotation) as GameObject;
+				GameObject fireInstance2 = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position,  Head_bust_postion_bone.transform.rotation);
 				fireInstance2.transform.parent = Head_bust_postion_bone.transform;
 				fireInstance2.transform.parent = null;
 
@@ -140,7 +140,7 @@ public class zombie8_gore : MonoBehaviour {
 			{
 				if(hit.collider.tag == "block")
 				{	
-					GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;					fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood] as Texture2D;
+					GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);					fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 				}
 			}
 		}
@@ -171,7 +171,7 @@ public class zombie8_gore : MonoBehaviour {
 			if(destroyAble == true && cutOff == true)
 			{
 				AudioSource.PlayClipAtPoint(sound_cut_body, transform.position);
-				GameObject fireInstance2 = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position,  Body_cut_Blood_postion_bone.transform.rotation) as GameObject;
+				GameObject fireInstance2 = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position,  Body_cut_Blood_postion_bone.transform.rotation);
 				fireInstance2.transform.parent = Body_cut_Blood_postion_bone.transform;
 				fireInstance2.transform.parent = null;
 
@@ -192,7 +192,7 @@ public class zombie8_gore : MonoBehaviour {
 				//build the body
 				if(already_burn == false)
 				{
-					GameObject cloned_body_part = Instantiate(Body, transform.position,  transform.rotation) as GameObject;
+					GameObject cloned_body_part = Instantiate(Body, transform.position,  transform.rotation);
 					int rnd1 = Random.Range(1,100000);
 					int rnd2 = Random.Range(1,1000);
 					int rnd3 = Random.Range(1,100000);
@@ -202,14 +202,14 @@ public class zombie8_gore : MonoBehaviour {
 
 					cloned_body_part.transform.name = int_Add.ToString();
 
-					Bone_in_Body = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001") as GameObject;
+					Bone_in_Body = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001");
 					Bone_in_Body.transform.parent = Body_spawn_bone.transform;
 					Bone_in_Body.transform.localPosition = new Vector3(-1.110796f, 0.00000008386277f, 0f);
 					Bone_in_Body.transform.localEulerAngles = new Vector3(-0.403f, 0f, -0.147f);
 					Bone_in_Body.transform.parent = null;
 				}
 				else{
-					GameObject cloned_body_part = Instantiate(Body_burn, transform.position,  transform.rotation) as GameObject;
+					GameObject cloned_body_part = Instantiate(Body_burn, transform.position,  transform.rotation);
 					int rnd1 = Random.Range(1,100000);
 					int rnd2 = Random.Range(1,1000);
 					int rnd3 = Random.Range(1,100000);
@@ -219,7 +219,7 @@ public class zombie8_gore : MonoBehaviour {
 					
 					cloned_body_part.transform.name = int_Add.ToString();
 					
-					Bone_in_Body = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001") as GameObject;
+					Bone_in_Body = GameObject.Find (int_Add.ToString() + "/drSatan/Armature/Bone/Bone_001");
 					Bone_in_Body.transform.parent = Body_spawn_bone.transform;
 					Bone_in_Body.transform.localPosition = new Vector3(-1.110796f, 0.00000008386277f, 0f);
 					Bone_in_Body.transform.localEulerAngles = new Vector3(-0.403f, 0f, -0.147f);
@@ -240,8 +240,8 @@ public class zombie8_gore : MonoBehaviour {
 			{
 				if(hit.collider.tag == "block")
 				{	
-					GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
-					fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood] as Texture2D;
+					GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+					fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 				}
 			}
 		}
@@ -275,8 +275,8 @@ public class zombie8_gore : MonoBehaviour {
 		{
 			if(hit.collider.tag == "block")
 			{	
-				GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
-				fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood] as Texture2D;
+				GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+				fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 			}
 		}
 		Fire.SetActive(true);
@@ -302,8 +302,8 @@ public class zombie8_gore : MonoBehaviour {
 		{
 			if(hit.collider.tag == "block")
 			{	
-				GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
-				fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood] as Texture2D;
+				GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+				fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 			}
 		}
 		if(z_health < 1)
@@ -344,12 +344,12 @@ public class zombie8_gore : MonoBehaviour {
 			{
 				if(hit.collider.tag == "block")
 				{	
-					GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation) as GameObject;
-					fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood] as Texture2D;
+					GameObject fireInstance2 = Instantiate(blood_decal, hit.point + new Vector3(0,0.01f,0), Spawn_blood_decal.transform.rotation);
+					fireInstance2.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
 				}
 			}
 			//make some blood
-			GameObject fireInstance22 = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position,  Body_cut_Blood_postion_bone.transform.rotation) as GameObject;
+			GameObject fireInstance22 = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position,  Body_cut_Blood_postion_bone.transform.rotation);
 			fireInstance22.transform.localScale = fireInstance22.transform.localScale * 5;
 			fireInstance22.transform.parent = Body_cut_Blood_postion_bone.transform;
 			fireInstance22.transform.parent = null;

@@ -163,7 +163,7 @@ public class ksg : MonoBehaviour {
 
             Magazine--;
 
-            GameObject strahl = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
+            GameObject strahl = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation);
             strahl.transform.parent = Shoot_position.transform;
 
             Destroy(strahl, 0.1f);
@@ -233,7 +233,7 @@ public class ksg : MonoBehaviour {
             {
                 Weapon_animator.SetInteger(this.gameObject.name, 2);
 
-                GameObject strahl = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
+                GameObject strahl = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation);
                 strahl.transform.parent = Shoot_position.transform;
 
                 Destroy(strahl, 0.1f);
@@ -253,7 +253,7 @@ public class ksg : MonoBehaviour {
             }
             if (aim)
             {
-                GameObject strahl2 = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
+                GameObject strahl2 = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation);
                 strahl2.transform.parent = Shoot_position.transform;
 
                 Destroy(strahl2, 0.1f);

@@ -9,7 +9,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie8_gore>().body_damage(damage, false, false);
@@ -23,7 +23,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie01_gore>().body_damage(damage, false, false);
@@ -36,7 +36,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zobmie2_gore>().body_damage(damage, false, false);
@@ -50,7 +50,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie3_gore>().body_damage(damage, false, false);
@@ -63,7 +63,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie4_gore>().body_damage(damage, false, false);
@@ -76,7 +76,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie5_gore>().body_damage(damage, false, false);
@@ -89,7 +89,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie6_gore>().body_damage(damage, false, false);
@@ -102,7 +102,7 @@ public class spikes_impact : MonoBehaviour {
         {
             GameObject myObject = Instantiate(Blood_bust, transform.position, transform.rotation);
             myObject.transform.eulerAngles = new Vector3(27, -77, -90);
-            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes as Texture;
+            GetComponent<MeshRenderer>().material.mainTexture = Bloody_spikes;
             spike_live_cout -= 1;
             GameObject Parent_zombie = other.GetComponent<Send_to_parent>().Parent_zombie_part;
             Parent_zombie.GetComponent<zombie7_gore>().body_damage(damage, false, false);

@@ -12,11 +12,11 @@ public GameObject player;
     {
 for (int i = 0; i < player.GetComponent<item_choose>().weapon_mesh.Length; i++)
         {
-            weaponArray[i] = player.GetComponent<item_choose>().weapon_mesh[i].name.ToString();
+            weaponArray[i] = player.GetComponent<item_choose>().weapon_mesh[i].name;
         }
         for (int i = 0; i < player.GetComponent<item_choose>().Defence_mesh.Length; i++)
         {
-            DefenceArray[i] = player.GetComponent<item_choose>().Defence_mesh[i].name.ToString();
+            DefenceArray[i] = player.GetComponent<item_choose>().Defence_mesh[i].name;
 
         }
         if (PlayerPrefs.GetInt("slot1") != -1)

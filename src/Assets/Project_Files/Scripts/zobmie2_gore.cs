@@ -100,11 +100,11 @@ public class zobmie2_gore : MonoBehaviour
                 if (!already_burn)
                 {
 
-                    GameObject Spawned_head = Instantiate(Head, transform.position, transform.rotation) as GameObject;
+                    GameObject Spawned_head = Instantiate(Head, transform.position, transform.rotation);
                     Create_zombie = Spawned_head;
                 }else{
 
-                   GameObject Spawned_head = Instantiate(Head_burn, transform.position, transform.rotation) as GameObject;
+                   GameObject Spawned_head = Instantiate(Head_burn, transform.position, transform.rotation);
                     Create_zombie = Spawned_head;
                 }
 
@@ -138,7 +138,7 @@ public class zobmie2_gore : MonoBehaviour
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     Spawne_Blood_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                 }
             }
@@ -188,7 +188,7 @@ public class zobmie2_gore : MonoBehaviour
                 {
                     Zombie_skin_parts.materials[2].mainTexture = Body_blood_alpha;
 
-                    GameObject Spawned_Object = Instantiate(Body, transform.position, transform.rotation) as GameObject;
+                    GameObject Spawned_Object = Instantiate(Body, transform.position, transform.rotation);
                     int ramdom1 = Random.Range(1, 100000);
                     int ramdom2 = Random.Range(1, 1000);
                     int ramdom3 = Random.Range(1, 100000);
@@ -204,7 +204,7 @@ public class zobmie2_gore : MonoBehaviour
                 {
                     Zombie_skin_parts.materials[2].mainTexture = Burn_Skin;
 
-                    GameObject Spawned_Object = Instantiate(Body_burn, transform.position, transform.rotation) as GameObject;
+                    GameObject Spawned_Object = Instantiate(Body_burn, transform.position, transform.rotation);
                     int ramdom1 = Random.Range(1, 100000);
                     int ramdom2 = Random.Range(1, 1000);
                     int ramdom3 = Random.Range(1, 100000);
@@ -228,7 +228,7 @@ public class zobmie2_gore : MonoBehaviour
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     Spawne_Blood_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                 }
             }
@@ -270,7 +270,7 @@ public class zobmie2_gore : MonoBehaviour
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     Spawne_Blood_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                 }
             }
@@ -293,7 +293,7 @@ public class zobmie2_gore : MonoBehaviour
         {
             if (hit.collider.tag == "block")
             {
-                GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                 Spawne_Blood_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
             }
         }
@@ -338,7 +338,7 @@ public class zobmie2_gore : MonoBehaviour
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation) as GameObject;
+                    GameObject Spawne_Blood_decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     Spawne_Blood_decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                 }
             }

@@ -68,7 +68,7 @@ public class zombie01_gore : MonoBehaviour {
             if (destroyAble == true && cutOff == false)
             {
                 AudioSource.PlayClipAtPoint(sound_Head_bust, transform.position);
-                GameObject Temp_blood_head_bust = (GameObject)Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
+                GameObject Temp_blood_head_bust = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
                 Temp_blood_head_bust.transform.parent = Head_bust_postion_bone.transform;
                 Temp_blood_head_bust.transform.parent = null;
             }
@@ -78,12 +78,12 @@ public class zombie01_gore : MonoBehaviour {
                 GameObject Head_type;
                 if (already_burn == true)
                 {
-                        GameObject Head_type2 = (GameObject)Instantiate(Head_burn, transform.position, transform.rotation);
+                        GameObject Head_type2 = Instantiate(Head_burn, transform.position, transform.rotation);
                         Head_type = Head_type2;
                 }
                 else
                 {
-                        GameObject Head_type2 = (GameObject)Instantiate(Head, transform.position, transform.rotation);
+                        GameObject Head_type2 = Instantiate(Head, transform.position, transform.rotation);
                         Head_type = Head_type2;
                 }
                     int Random_int = Random.Range(1, 100000);
@@ -102,7 +102,7 @@ public class zombie01_gore : MonoBehaviour {
                     Bone_To_Spawn.transform.localRotation = Bone_Head_Spawn_Dates.transform.localRotation;
 
 
-                GameObject Temp_blood_head_bust = (GameObject)Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
+                GameObject Temp_blood_head_bust = Instantiate(Blood_head_bust, Head_bust_postion_bone.transform.position, Head_bust_postion_bone.transform.rotation);
                 Temp_blood_head_bust.transform.parent = Head_bust_postion_bone.transform;
                 Temp_blood_head_bust.transform.parent = null;
             }
@@ -121,7 +121,7 @@ public class zombie01_gore : MonoBehaviour {
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject blood_decal1 = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                    GameObject blood_decal1 = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     blood_decal1.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                 }
             }
@@ -148,7 +148,7 @@ public class zombie01_gore : MonoBehaviour {
             if (destroyAble == true && cutOff == true)
             {
                 AudioSource.PlayClipAtPoint(sound_cut_body, transform.position);
-                GameObject Temp_blood_body_bust = (GameObject)Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
+                GameObject Temp_blood_body_bust = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
                 Temp_blood_body_bust.transform.parent = Body_cut_Blood_postion_bone.transform;
                 Temp_blood_body_bust.transform.parent = null;
                 Zombie_skin_parts.materials[1].mainTexture = cover_Mesh;
@@ -156,7 +156,7 @@ public class zombie01_gore : MonoBehaviour {
                 if (already_burn == false)
                 {
                     Zombie_skin_parts.materials[2].mainTexture = Body_blood_alpha;
-                    GameObject Body_Type = (GameObject)Instantiate(Body, transform.position, transform.rotation);
+                    GameObject Body_Type = Instantiate(Body, transform.position, transform.rotation);
                     int Random_int = Random.Range(1, 100000);
                     int Random_int2 = Random.Range(1, 1000);
                     int Random_int3 = Random.Range(1, 100000);
@@ -170,7 +170,7 @@ public class zombie01_gore : MonoBehaviour {
                 else
                 {
                    Zombie_skin_parts.materials[2].mainTexture = Burn_Skin;
-                    GameObject Body_Type = (GameObject)Instantiate(Body_burn, transform.position, transform.rotation);
+                    GameObject Body_Type = Instantiate(Body_burn, transform.position, transform.rotation);
                     int Random_int = Random.Range(1, 100000);
                     int Random_int2 = Random.Range(1, 1000);
                     int Random_int3 = Random.Range(1, 100000);
@@ -194,7 +194,7 @@ public class zombie01_gore : MonoBehaviour {
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject blood_decal1 = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                    GameObject blood_decal1 = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     blood_decal1.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                 }
             }
@@ -230,7 +230,7 @@ public class zombie01_gore : MonoBehaviour {
         Physics.Raycast(Raytodown, out hit);
         if (hit.collider != null && hit.collider.tag == "block")
         {
-            GameObject blood_decal1 = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+            GameObject blood_decal1 = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
             blood_decal1.transform.localScale = blood_decal1.transform.localScale * 0.7f;
             blood_decal1.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
         }
@@ -252,13 +252,13 @@ public class zombie01_gore : MonoBehaviour {
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject blood_decal1 = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                    GameObject blood_decal1 = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                     blood_decal1.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                 }
             }
 
 
-            GameObject Temp_blood_body_bust = (GameObject)Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
+            GameObject Temp_blood_body_bust = Instantiate(Body_cut_Blood, Body_cut_Blood_postion_bone.transform.position, Body_cut_Blood_postion_bone.transform.rotation);
             Temp_blood_body_bust.transform.localScale = Temp_blood_body_bust.transform.localScale * 5;
             Temp_blood_body_bust.transform.parent = Body_cut_Blood_postion_bone.transform;
             Temp_blood_body_bust.transform.parent = null;
@@ -302,7 +302,7 @@ public class zombie01_gore : MonoBehaviour {
            {
                if (hit.collider.tag == "block")
                {
-                   GameObject blood_decal1 = (GameObject)Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                   GameObject blood_decal1 = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
                    blood_decal1.GetComponent<Renderer>().material.mainTexture = BLood_Decals[Random_Blood];
                }
            }

@@ -459,7 +459,7 @@ public class VoxelTerrain : MonoBehaviour
                 First_shoot_level = true;
                 Ignore_FirstShoot = true; //Der Chuck wird bereits gestellt im Spieler gestellt
 
-                    GameObject Block = (GameObject)Instantiate(Chapter_detector, transform.position + new Vector3(already_built, 0, Breite_x / 2) + new Vector3(1, 0, 0), transform.rotation);
+                    GameObject Block = Instantiate(Chapter_detector, transform.position + new Vector3(already_built, 0, Breite_x / 2) + new Vector3(1, 0, 0), transform.rotation);
 
                     Block.GetComponent<rebuildChuck>().ID_obj = this.Obj_ID.ToArray();
                     Block.GetComponent<rebuildChuck>().Posi_obj = this.Obj_Posi.ToArray();
@@ -471,7 +471,7 @@ public class VoxelTerrain : MonoBehaviour
             }
             else
             {
-                    GameObject block = (GameObject)Instantiate(Chapter_detector, transform.position + new Vector3(already_built, 0, Breite_x / 2) + new Vector3(1, 0, 0), transform.rotation);
+                    GameObject block = Instantiate(Chapter_detector, transform.position + new Vector3(already_built, 0, Breite_x / 2) + new Vector3(1, 0, 0), transform.rotation);
 
                 block.GetComponent<rebuildChuck>().ID_obj = this.Obj_ID.ToArray();
                     block.GetComponent<rebuildChuck>().Posi_obj = this.Obj_Posi.ToArray();

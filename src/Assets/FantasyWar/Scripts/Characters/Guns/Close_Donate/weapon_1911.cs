@@ -209,7 +209,7 @@ public class weapon_1911 : MonoBehaviour
             // first shoot is at beginning 
             //idle
 
-            GameObject Shoot_effect = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
+            GameObject Shoot_effect = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation);
             Shoot_effect.transform.parent = Shoot_position.transform;
             Destroy(Shoot_effect, 0.1f); AudioSource.PlayClipAtPoint(Shoot, Shoot_position.transform.position);
 
@@ -223,7 +223,7 @@ public class weapon_1911 : MonoBehaviour
                     random_Spread = random_Spread / 2;
                 }
 
-                GameObject Bullet = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z)) as GameObject;
+                GameObject Bullet = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z));
                 Bullet.GetComponent<bullet>().Damage = Schaden;
                 Bullet.GetComponent<bullet>().Destroy_able = true;
                 Bullet.GetComponent<bullet>().is_Cut_Off_body = Cutable_flesh;
@@ -249,7 +249,7 @@ public class weapon_1911 : MonoBehaviour
                     random_Spread = random_Spread / 2;
                 }
 
-                GameObject Bullet_2 = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z)) as GameObject;
+                GameObject Bullet_2 = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z));
                 Bullet_2.GetComponent<bullet>().Damage = Schaden;
                 Bullet_2.GetComponent<bullet>().Destroy_able = true;
                 Bullet_2.GetComponent<bullet>().is_Cut_Off_body = Cutable_flesh;
@@ -276,7 +276,7 @@ public class weapon_1911 : MonoBehaviour
             if (idle)
             {
                 
-                GameObject Shoot_effect = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
+                GameObject Shoot_effect = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation);
                 Shoot_effect.transform.parent = Shoot_position.transform;
                 Destroy(Shoot_effect, 0.1f);
                 AudioSource.PlayClipAtPoint(Shoot, Shoot_position.transform.position);
@@ -297,7 +297,7 @@ public class weapon_1911 : MonoBehaviour
                     random_Spread = random_Spread / 2;
                 }
 
-                GameObject Bullet_3 = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z)) as GameObject;
+                GameObject Bullet_3 = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z));
                 Bullet_3.GetComponent<bullet>().Damage = Schaden;
                 Bullet_3.GetComponent<bullet>().Destroy_able = true;
                 Bullet_3.GetComponent<bullet>().is_Cut_Off_body = Cutable_flesh;
@@ -306,7 +306,7 @@ public class weapon_1911 : MonoBehaviour
             //aim
             if (aim)
             {
-                GameObject Shoot_effective = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation) as GameObject;
+                GameObject Shoot_effective = Instantiate(Shoot_particle, Shoot_position.transform.position, this.transform.rotation);
                 Shoot_effective.transform.parent = Shoot_position.transform;
                 Destroy(Shoot_effective, 0.1f);
                 AudioSource.PlayClipAtPoint(Shoot, Shoot_position.transform.position);
@@ -319,7 +319,7 @@ public class weapon_1911 : MonoBehaviour
                     random_Spread=random_Spread / 2;
                 }
 
-                GameObject Bullet_4 = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z)) as GameObject;
+                GameObject Bullet_4 = Instantiate(Bullet_obj, Shoot_position.transform.position, Quaternion.Euler(Shoot_position.transform.eulerAngles.x + random_Spread, Shoot_position.transform.eulerAngles.y, Shoot_position.transform.eulerAngles.z));
                 Bullet_4.GetComponent<bullet>().Damage = Schaden;
                 Bullet_4.GetComponent<bullet>().Destroy_able = true;
                 Bullet_4.GetComponent<bullet>().is_Cut_Off_body = Cutable_flesh;
