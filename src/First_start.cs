@@ -10,8 +10,7 @@ public class First_start : MonoBehaviour
  */
 	void Awake ()
 	{
-		int firststart_test = PlayerPrefs.GetInt("firststart");
-		if(firststart_test == 0)	//Wenn das Spiel zum ersten mal gestartet wird
+		if(PlayerPrefs.GetInt("firststart") == 0)	//Wenn das Spiel zum ersten mal gestartet wird
 		{
 			PlayerPrefs.SetInt("firststart",1); //Aktiviert die erste starts 
 			

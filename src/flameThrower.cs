@@ -82,30 +82,24 @@ public class flameThrower : MonoBehaviour {
 		player = GameObject.Find("Spieler");
 		Bullets = PlayerPrefs.GetInt(MunitionType);
 		
-		int magazinesize_temp = PlayerPrefs.GetInt("magazinesize");	//Levelstcheck für upgrades speziell bei magazine size
-		float magazinesize_Pro = magazinesize_temp;
+		float magazinesize_Pro = PlayerPrefs.GetInt("magazinesize");	//Levelstcheck für upgrades speziell bei magazine size
 		magazinesize_Pro = magazinesize_Pro / 100;
 		float hilfevar = Magazine_size;
 		hilfevar = hilfevar + (hilfevar * magazinesize_Pro);	//Die berechnung der upgrade size	
 		Magazine_size = (int)hilfevar;							//Die neue Magazine size
 		
-		float firerate_temp = PlayerPrefs.GetInt("firerate");	//Levelstcheck für upgrades speziell bei Feuergeschwindigkeit
-		float firerate_Pro = firerate_temp;
+		float firerate_Pro = PlayerPrefs.GetInt("firerate");	//Levelstcheck für upgrades speziell bei Feuergeschwindigkeit
 		firerate_Pro = firerate_Pro / 100;
-		float firerate_hilfevar = Fire_rate;
-		Fire_rate = firerate_hilfevar - (firerate_hilfevar * firerate_Pro);	//Die neue Feuergeschwindigkeit
+		Fire_rate = Fire_rate - (Fire_rate * firerate_Pro);	//Die neue Feuergeschwindigkeit
 		
-		float firespread_temp = PlayerPrefs.GetInt("firespread");	//Levelstcheck für upgrades speziell bei Streuung
-		float firespread_Pro = firespread_temp;
+		float firespread_Pro = PlayerPrefs.GetInt("firespread");	//Levelstcheck für upgrades speziell bei Streuung
 		firespread_Pro = firespread_Pro / 100;
-		float firespread_hilfevar = Fire_spread;
-		Fire_spread = firespread_hilfevar - (firespread_hilfevar * firespread_Pro);	//Die neue streung
+		Fire_spread = Fire_spread - (Fire_spread * firespread_Pro);	//Die neue streung
 		
 		float reloadspeed_temp = PlayerPrefs.GetInt("reloadspeed");	//Levelstcheck für upgrades speziell bei Nachladegeschwindigkeit
 		reloadspeed_temp = reloadspeed_temp / 100;
 		float reload_save = Weapon_animator.GetFloat("reloadspeed");
-		float reload_hilfevar = reload_save+(reload_save * reloadspeed_temp);
-		reload_Speeed = reload_hilfevar;
+		reload_Speeed = reload_save+(reload_save * reloadspeed_temp);
 		Weapon_animator.SetFloat("reloadspeed",reload_Speeed);	//Die neue Nachladegeschwindigkeit
 		Magazine = Magazine_size;	//Als erstes is das mag voll
 		

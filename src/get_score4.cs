@@ -6,8 +6,6 @@ public class get_score4 : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{	
-		int high = 0;
-		high = PlayerPrefs.GetInt("highscore");			//Holt den Highscore und setzt ihn der mitgegebenen Anzeige
-		High_score_GUI.text = high.ToString();
+		High_score_GUI.text = PlayerPrefs.GetInt("highscore").ToString();			//Holt den Highscore und setzt ihn der mitgegebenen Anzeige
 	}
 }

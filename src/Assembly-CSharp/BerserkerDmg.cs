@@ -39,57 +39,49 @@ public class BerserkerDmg : MonoBehaviour
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT.GetComponent<zombie01_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie01_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie1_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT2 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT2.GetComponent<zombie01_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie01_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie2_body" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT3 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT3.GetComponent<zobmie2_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zobmie2_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie2_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT4 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT4.GetComponent<zobmie2_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zobmie2_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie3_body" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT5 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT5.GetComponent<zombie3_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie3_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie3_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT6 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT6.GetComponent<zombie3_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie3_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie4_body" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT7 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT7.GetComponent<zombie4_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie4_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie4_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT8 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT8.GetComponent<zombie4_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie4_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "weste" && Attacking && !Hitted_for_this_row)
         {
@@ -102,57 +94,49 @@ public class BerserkerDmg : MonoBehaviour
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT9 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT9.GetComponent<zombie5_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie5_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie5_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT10 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT10.GetComponent<zombie5_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie5_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie6_body" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT11 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT11.GetComponent<zombie6_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie6_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie6_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT12 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT12.GetComponent<zombie6_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie6_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie7_body" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT13 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT13.GetComponent<zombie7_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie7_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie7_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT14 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT14.GetComponent<zombie7_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie7_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie8_body" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT15 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT15.GetComponent<zombie8_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie8_gore>().body_damage(schaden, destroyAble: true, cutOff: true);
         }
         if (other.tag == "zombie8_head" && Attacking && !Hitted_for_this_row)
         {
             AudioSource.PlayClipAtPoint(sound_hit, base.transform.position);
             UnityEngine.Object.Instantiate(BLood_hit, base.transform.position, base.transform.rotation);
-            GameObject tmpTT16 = other.GetComponent<Send_to_parent>().Parent_zombie_part;
-            tmpTT16.GetComponent<zombie8_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
+            other.GetComponent<Send_to_parent>().Parent_zombie_part.GetComponent<zombie8_gore>().Head_damage(schaden, destroyAble: true, cutOff: true);
         }
     }
 }

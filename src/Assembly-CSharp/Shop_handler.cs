@@ -106,22 +106,16 @@ public class Shop_handler : MonoBehaviour {
         ammo_type.text = zwischenwert_AmmoType;
         Magazine.text = zwischenwert_munition;
         Price.text = zwischenwert_preis + " $";
-        float Zwischenberechnung = 0;
-        Zwischenberechnung = 40;
         Accuracy.GetComponent<RectTransform>().sizeDelta = old_value_accurancy;
-        Accuracy.GetComponent<RectTransform>().sizeDelta = new Vector2(((Accuracy.GetComponent<RectTransform>().rect.width / 200) * (Zwischenberechnung - float.Parse(streung_zwischenwert, CultureInfo.InvariantCulture))), Accuracy.GetComponent<RectTransform>().rect.height);
+        Accuracy.GetComponent<RectTransform>().sizeDelta = new Vector2(((Accuracy.GetComponent<RectTransform>().rect.width / 200) * (40 - float.Parse(streung_zwischenwert, CultureInfo.InvariantCulture))), Accuracy.GetComponent<RectTransform>().rect.height);
         Accuracy.GetComponent<RectTransform>().localPosition = start_position_accurancy;
 
-        float Zwischenwert1 = 0;
-        Zwischenwert1 = 10;
         Fire_rate.GetComponent<RectTransform>().sizeDelta = old_value_firerate;
-        Fire_rate.GetComponent<RectTransform>().sizeDelta = new Vector2(((Fire_rate.GetComponent<RectTransform>().rect.width / 300) * (Zwischenwert1 / float.Parse(zwischenwert_firerate, CultureInfo.InvariantCulture))), Fire_rate.GetComponent<RectTransform>().rect.height);
+        Fire_rate.GetComponent<RectTransform>().sizeDelta = new Vector2(((Fire_rate.GetComponent<RectTransform>().rect.width / 300) * (10 / float.Parse(zwischenwert_firerate, CultureInfo.InvariantCulture))), Fire_rate.GetComponent<RectTransform>().rect.height);
         Fire_rate.GetComponent<RectTransform>().localPosition = start_position_firerate;
 
-        float Zw = 0;
-        Zw = 50;
         damage.GetComponent<RectTransform>().sizeDelta = old_value_damage;
-        damage.GetComponent<RectTransform>().sizeDelta = new Vector2(((damage.GetComponent<RectTransform>().rect.width / 50000) * (Zw * float.Parse(zwischenwert_damage, CultureInfo.InvariantCulture))), damage.GetComponent<RectTransform>().rect.height);
+        damage.GetComponent<RectTransform>().sizeDelta = new Vector2(((damage.GetComponent<RectTransform>().rect.width / 50000) * (50 * float.Parse(zwischenwert_damage, CultureInfo.InvariantCulture))), damage.GetComponent<RectTransform>().rect.height);
         damage.GetComponent<RectTransform>().localPosition = start_position_damage;
     }
 }

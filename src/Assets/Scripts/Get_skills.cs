@@ -107,8 +107,7 @@ public class Get_skills : MonoBehaviour
 			Current_points -=1;
 			PlayerPrefs.SetInt("point",Current_points);
 			var add = PlayerPrefs.GetInt("health");
-			var result = add + 1;
-			PlayerPrefs.SetInt("health",result);
+			PlayerPrefs.SetInt("health",add + 1);
 			HealthGui.text = Convert.ToString(PlayerPrefs.GetInt ("health")) + " %";
 			Points_Gui.text  = " " + Current_points;
 		}

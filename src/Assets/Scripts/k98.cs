@@ -93,15 +93,11 @@ public class k98 : MonoBehaviour {
 
 		Added_value = PlayerPrefs.GetInt("firerate");
 		Added_value = Added_value / 100;
-		TotalValue = Fire_rate;
-		TotalValue = TotalValue - (TotalValue * Added_value);
-		Fire_rate = TotalValue;
+		Fire_rate = Fire_rate - (Fire_rate * Added_value);
 
 		Added_value = PlayerPrefs.GetInt("firespread");
 		Added_value = Added_value / 100;
-		TotalValue = Fire_spread;
-		TotalValue = TotalValue - (TotalValue * Added_value);
-		Fire_spread = TotalValue;
+		Fire_spread = Fire_spread - (Fire_spread * Added_value);
 
 		Added_value = PlayerPrefs.GetInt("reloadspeed");
 		Added_value = Added_value / 100;

@@ -90,13 +90,11 @@ public class zombie3_gore : MonoBehaviour {
 				
 				if(already_burn == true)
 				{
-					GameObject Head_spawned1 = Instantiate(Head_burn, transform.position, transform.rotation);
-					Head_to_spawn = Head_spawned1;
+					Head_to_spawn = Instantiate(Head_burn, transform.position, transform.rotation);
 				}
 				else
 				{
-					GameObject Head_spawned = Instantiate(Head, transform.position, transform.rotation);
-					Head_to_spawn = Head_spawned;
+					Head_to_spawn = Instantiate(Head, transform.position, transform.rotation);
 				}
 				
 				int Random_name1 = UnityEngine.Random.Range(1,100000);

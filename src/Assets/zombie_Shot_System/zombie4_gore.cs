@@ -136,13 +136,11 @@ public class zombie4_gore : MonoBehaviour {
 					//--------Spawn cut Head--------
 					if(already_burn)
 					{
-						GameObject Head_cuted = Instantiate(Head_burn,transform.position,transform.rotation);
-						myHead=Head_cuted;
+						myHead=Instantiate(Head_burn,transform.position,transform.rotation);
 						
 					}else
 					{
-						GameObject Head_cuted2 = Instantiate(Head,transform.position,transform.rotation);
-						myHead=Head_cuted2;
+						myHead=Instantiate(Head,transform.position,transform.rotation);
 					}
 
 

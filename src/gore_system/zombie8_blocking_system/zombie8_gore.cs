@@ -99,11 +99,9 @@ public class zombie8_gore : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(sound_cut_Head, transform.position);
 				if(already_burn == false)
 				{
-					GameObject head = Instantiate(Head, transform.position,  transform.rotation);
-					myHead = head;
+					myHead = Instantiate(Head, transform.position,  transform.rotation);
 				}else{
-					GameObject head = Instantiate(Head_burn, transform.position,  transform.rotation);
-					myHead = head;
+					myHead = Instantiate(Head_burn, transform.position,  transform.rotation);
 				}
 
 				int rnd1 = Random.Range(1,100000);

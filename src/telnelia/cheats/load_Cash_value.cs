@@ -14,7 +14,6 @@ public class load_Cash_value : MonoBehaviour {
 
     public void Update_Cash_sign()
     {
-        int cashhh = PlayerPrefs.GetInt("money");
-        Cash_sign.text = cashhh + "$";
+        Cash_sign.text = PlayerPrefs.GetInt("money") + "$";
     }
 }

@@ -64,13 +64,11 @@ public class ksg : MonoBehaviour {
 
         float number_firerate = PlayerPrefs.GetInt("firerate");
         number_firerate /= 100;
-        float increase2 = Fire_rate;
-        Fire_rate = increase2  - increase2 * number_firerate;
+        Fire_rate = Fire_rate - Fire_rate * number_firerate;
 
         float number_firespread = PlayerPrefs.GetInt("firespread");
         number_firespread /= 100;
-        float increase3 = Fire_spread;
-        Fire_spread = increase3 - increase3 * number_firespread;
+        Fire_spread = Fire_spread - Fire_spread * number_firespread;
 
         Magazine = Magazine_size;
 

@@ -54,8 +54,7 @@ public class law : MonoBehaviour {
 
         float number_firerate = PlayerPrefs.GetInt("firerate");
         number_firerate /= 100;
-        float increase2 = Fire_rate;
-        Fire_rate = increase2 - increase2 * number_firerate;
+        Fire_rate = Fire_rate - Fire_rate * number_firerate;
         
 
         Magazine = Magazine_size;

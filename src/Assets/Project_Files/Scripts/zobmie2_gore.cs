@@ -96,16 +96,14 @@ public class zobmie2_gore : MonoBehaviour
                 AudioSource.PlayClipAtPoint(sound_cut_Head, transform.position);
 
 
-                GameObject Create_zombie;
+                GameObject Spawned_head;
                 if (!already_burn)
                 {
 
-                    GameObject Spawned_head = Instantiate(Head, transform.position, transform.rotation);
-                    Create_zombie = Spawned_head;
+                    Spawned_head = Instantiate(Head, transform.position, transform.rotation);
                 }else{
 
-                   GameObject Spawned_head = Instantiate(Head_burn, transform.position, transform.rotation);
-                    Create_zombie = Spawned_head;
+                   Spawned_head = Instantiate(Head_burn, transform.position, transform.rotation);
                 }
 
                 int ramdom1 = Random.Range(1, 100000);
@@ -113,7 +111,7 @@ public class zobmie2_gore : MonoBehaviour
                 int ramdom3 = Random.Range(1, 100000);
                 int ramdom4 = Random.Range(1, 100000);
                 int number = ramdom1 + ramdom2 + ramdom3 + ramdom4;
-                Create_zombie.transform.name = number.ToString();
+                Spawned_head.transform.name = number.ToString();
                 GameObject bone_for_Head = GameObject.Find(number.ToString() + "/zombie_02/Human_001/Bone/Bone_001/Bone_003");
                 bone_for_Head.transform.parent = Head_spawn_bone.transform;
                 bone_for_Head.transform.localPosition = new Vector3(-1.96383f, 9.685755e-08f, 0);

@@ -78,13 +78,11 @@ public class zombie01_gore : MonoBehaviour {
                 GameObject Head_type;
                 if (already_burn == true)
                 {
-                        GameObject Head_type2 = Instantiate(Head_burn, transform.position, transform.rotation);
-                        Head_type = Head_type2;
+                        Head_type = Instantiate(Head_burn, transform.position, transform.rotation);
                 }
                 else
                 {
-                        GameObject Head_type2 = Instantiate(Head, transform.position, transform.rotation);
-                        Head_type = Head_type2;
+                        Head_type = Instantiate(Head, transform.position, transform.rotation);
                 }
                     int Random_int = Random.Range(1, 100000);
                     int Random_int2 = Random.Range(1, 100000);

@@ -86,20 +86,17 @@ public class weapon_1911 : MonoBehaviour
 
         float get_firerate_extra = PlayerPrefs.GetInt("firerate");
         get_firerate_extra = get_firerate_extra / 100;
-        float extra_fireRate = Fire_rate;
-        Fire_rate = extra_fireRate - (extra_fireRate * get_firerate_extra);
+        Fire_rate = Fire_rate - (Fire_rate * get_firerate_extra);
 
         float get_firespead_extra = PlayerPrefs.GetInt("firespread");
         get_firespead_extra = get_firespead_extra / 100;
-        float extra_spread = Fire_spread;
-        Fire_spread = extra_spread - (extra_spread * get_firespead_extra);
+        Fire_spread = Fire_spread - (Fire_spread * get_firespead_extra);
 
         float get_Reload_Speed_extra = PlayerPrefs.GetInt("reloadspeed");
         get_Reload_Speed_extra = get_Reload_Speed_extra / 100;
         float get_Reload_extra = Weapon_animator.GetFloat("reloadspeed");
         Debug.Log("reload extra is : " + get_Reload_Speed_extra);
-        float new_extra_Reload = get_Reload_extra + (get_Reload_extra * get_Reload_Speed_extra);
-        reload_Speeed = new_extra_Reload;
+        reload_Speeed = get_Reload_extra + (get_Reload_extra * get_Reload_Speed_extra);
         Weapon_animator.SetFloat("reloadspeed", reload_Speeed);
 
         Shoot_position.transform.localPosition = weaponShoot_Posi;
