@@ -74,32 +74,32 @@ public class Gear_shophandel : MonoBehaviour
 
 
         //Die FOR schleifen deaktiviren sind gleichwertig
-        foreach (GameObject wow in KopfBedeckung_Mesh)
+        foreach (GameObject mesh in KopfBedeckung_Mesh)
         {
             if (int.Parse(Obj_type) == 1) //damit nur die aktuelle Kopfbedeckng deaktiver wird.
             {
-                wow.SetActive(false);
+                mesh.SetActive(false);
             }
         }
-        foreach (GameObject wow2 in Shoes_Mesh)
+        foreach (GameObject mesh in Shoes_Mesh)
         {
             if (int.Parse(Obj_type) == 4)
-                wow2.SetActive(false);
+                mesh.SetActive(false);
         }
-        foreach (GameObject wow3 in Hose_Mesh)
+        foreach (GameObject mesh in Hose_Mesh)
         {
             if (int.Parse(Obj_type) == 5)
-                wow3.SetActive(false);
+                mesh.SetActive(false);
         }
-        foreach (GameObject wow4 in Oberteil_Mesh)
+        foreach (GameObject mesh in Oberteil_Mesh)
         {
             if (int.Parse(Obj_type) == 2)
-                wow4.SetActive(false);
+                mesh.SetActive(false);
         }
-        foreach (GameObject wow5 in Weste_Mesh)
+        foreach (GameObject mesh in Weste_Mesh)
         {
             if (int.Parse(Obj_type) == 3)
-                wow5.SetActive(false);
+                mesh.SetActive(false);
         }
 
         /*

@@ -8,32 +8,32 @@ public class exp : MonoBehaviour {
     public AudioClip lv_up_sound;
 
     void Start () {
-        int x = PlayerPrefs.GetInt("lv");
-        PlayerPrefs.SetInt("lv", x);
-        int y = x * 50;
-        EXP_Gui.text = (PlayerPrefs.GetInt("exp").ToString() + " / " + y.ToString());
+        int level = PlayerPrefs.GetInt("lv");
+        PlayerPrefs.SetInt("lv", level);
+        int needed_exp = level * 50;
+        EXP_Gui.text = (PlayerPrefs.GetInt("exp").ToString() + " / " + needed_exp.ToString());
         Level_Gui.text = PlayerPrefs.GetInt("lv").ToString();
     }
 	public void update_level () {
-        int x = PlayerPrefs.GetInt("lv");
-        int y = PlayerPrefs.GetInt("exp");
+        int level = PlayerPrefs.GetInt("lv");
+        int current_exp = PlayerPrefs.GetInt("exp");
         
 
-        while (x*50 < y || x*50 == y)
+        while (level*50 < current_exp || level*50 == current_exp)
         {
             AudioSource.PlayClipAtPoint(lv_up_sound, player_postion.transform.position);
-            int z = x * 50;
-            x++;
-            y -= z;
+            int level_exp = level * 50;
+            level++;
+            current_exp -= level_exp;
             int point = PlayerPrefs.GetInt("point");
             point += 3;
             PlayerPrefs.SetInt("point", point);
         }
-        PlayerPrefs.SetInt("exp", y);
-        PlayerPrefs.SetInt("lv",x);
+        PlayerPrefs.SetInt("exp", current_exp);
+        PlayerPrefs.SetInt("lv",level);
 
-        int xp = x * 50;
-        EXP_Gui.text = (PlayerPrefs.GetInt("exp").ToString() + " / " + xp.ToString());
+        int needed_exp = level * 50;
+        EXP_Gui.text = (PlayerPrefs.GetInt("exp").ToString() + " / " + needed_exp.ToString());
         Level_Gui.text = PlayerPrefs.GetInt("lv").ToString();
 	}
   }

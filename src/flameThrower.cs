@@ -61,7 +61,7 @@ public class flameThrower : MonoBehaviour {
 	
 	public AudioClip Reload_sound;		//Nachladesoundeffekt	
 	private bool already_reload;		//Berechnung ob schon nachgeladen wurde
-	private AudioSource sourcee;
+	private AudioSource reload_source;
 	
 
 	
@@ -252,13 +252,13 @@ public class flameThrower : MonoBehaviour {
 			audio.clip = Reload_sound;
 			audio.pitch = audio.pitch + (audio.pitch * reload_Speeed);
 			audio.Play ();
-			sourcee = audio;
+			reload_source = audio;
 			Weapon_animator.SetInteger(this.gameObject.name,3);
 		}
 		
 		yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 		
-		Destroy(sourcee);
+		Destroy(reload_source);
 		
 		//Resetmethoden
 		if(Bullets + Magazine > Magazine_size || Bullets + Magazine == Magazine_size && already_reload == false)

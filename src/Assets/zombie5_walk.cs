@@ -84,7 +84,6 @@ public class zombie5_walk : MonoBehaviour
 		}
 		float zombie_z = gameObject . transform . position . z;
 		float player_z = player . transform . position . z;
-		float heightzombie = gameObject . transform . position . y;
 		float max, min;
 		if (zombie_z > player_z) {
 			max = zombie_z;

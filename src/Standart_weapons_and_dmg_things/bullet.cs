@@ -56,35 +56,35 @@ public class bullet : MonoBehaviour {
 		if (other.tag == "zombie1_head") {
 			AudioSource.PlayClipAtPoint (BulletHitFlesh, transform.position);
 
-			zombie01_gore Parent_Clock = other.GetComponent<Send_to_parent> ().Parent_zombie_part.GetComponent<zombie01_gore> ();
+			zombie01_gore Parent_gore = other.GetComponent<Send_to_parent> ().Parent_zombie_part.GetComponent<zombie01_gore> ();
 
 			GameObject Parent_zombie_part = other.GetComponent<Send_to_parent> ().Parent_zombie_part;
 
 			int Damage_int = (int)Damage*2;
-			int Health_z = Parent_Clock.z_health;
+			int Health_z = Parent_gore.z_health;
 
-			if (Parent_Clock.z_health < 1) {
+			if (Parent_gore.z_health < 1) {
 				return;
 			}
 			if (Damage_int == Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
 				Damage = 0;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 			if (Damage_int < Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
 				Damage = 0;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_Clock.z_health / 2f;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Damage -= Parent_gore.z_health / 2f;
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 
@@ -140,35 +140,35 @@ public class bullet : MonoBehaviour {
 		//VVVIIIIIILLLLEEE_____22222
 		if (other.tag == "zombie2_head") {
 			AudioSource.PlayClipAtPoint (BulletHitFlesh, transform.position);
-			zobmie2_gore Parent_Clock = other.GetComponent<Send_to_parent> ().Parent_zombie_part.GetComponent<zobmie2_gore> ();
+			zobmie2_gore Parent_gore = other.GetComponent<Send_to_parent> ().Parent_zombie_part.GetComponent<zobmie2_gore> ();
 
 			GameObject Parent_zombie_part = other.GetComponent<Send_to_parent> ().Parent_zombie_part;
 
 			int Damage_int = (int)Damage*2;
-			int Health_z = Parent_Clock.z_health;
+			int Health_z = Parent_gore.z_health;
 
-			if (Parent_Clock.z_health < 1) {
+			if (Parent_gore.z_health < 1) {
 				return;
 			}
 			if (Damage_int == Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
 				Damage = 0;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 			if (Damage_int < Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
 				Damage = 0;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_Clock.z_health / 2f;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Damage -= Parent_gore.z_health / 2f;
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 
@@ -225,35 +225,35 @@ public class bullet : MonoBehaviour {
 		if (other.tag == "zombie3_head") {
 			AudioSource.PlayClipAtPoint (BulletHitFlesh, transform.position);
 
-			zombie3_gore Parent_Clock = other.GetComponent<Send_to_parent> ().Parent_zombie_part.GetComponent<zombie3_gore> ();
+			zombie3_gore Parent_gore = other.GetComponent<Send_to_parent> ().Parent_zombie_part.GetComponent<zombie3_gore> ();
 
 			GameObject Parent_zombie_part = other.GetComponent<Send_to_parent> ().Parent_zombie_part;
 
 			int Damage_int = (int)Damage*2;
-			int Health_z = Parent_Clock.z_health;
+			int Health_z = Parent_gore.z_health;
 
-			if (Parent_Clock.z_health < 1) {
+			if (Parent_gore.z_health < 1) {
 				return;
 			}
 			if (Damage_int == Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
 				Damage = 0;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 			if (Damage_int < Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
 				Damage = 0;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 			if (Damage_int > Health_z && executed_dmg == false) {
 				executed_dmg = true;
 
-				Damage -= Parent_Clock.z_health / 2f;
-				Parent_Clock.Head_damage (Damage_int, Destroy_able, false);
+				Damage -= Parent_gore.z_health / 2f;
+				Parent_gore.Head_damage (Damage_int, Destroy_able, false);
 				Debug.Log (" here");
 			}
 

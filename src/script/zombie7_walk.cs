@@ -107,22 +107,21 @@ public class zombie7_walk : MonoBehaviour
               return;
           }
           
-          float player_z = gameObject.transform.position.z;
-          float door_z = player.transform.position.z;
-          float zombie_high = gameObject.transform.position.y;
+          float zombie_z = gameObject.transform.position.z;
+          float player_z = player.transform.position.z;
           float far_away_each_other;
           float Near_Together;
           
 
-          if (player_z > door_z)
+          if (zombie_z > player_z)
           {
-              far_away_each_other = player_z;
-              Near_Together = door_z;
+              far_away_each_other = zombie_z;
+              Near_Together = player_z;
           }
           else
           {
-              far_away_each_other = door_z;
-              Near_Together = player_z;
+              far_away_each_other = player_z;
+              Near_Together = zombie_z;
           }
           if (!CurrentAttack)
           {
@@ -141,23 +140,23 @@ public class zombie7_walk : MonoBehaviour
           {
               zombie_controller.SetInteger("zombie", 0);
 
-              if (player_z < door_z - 1)
+              if (zombie_z < player_z - 1)
               {
                   Walk_speed = 0.05f;
                   transform.localEulerAngles = new Vector3(0, 0, 0);
               }
-              if (player_z > door_z + 1)
+              if (zombie_z > player_z + 1)
               {
                   Walk_speed = -0.05f;
                   transform.localEulerAngles = new Vector3(0, 180, 0);
               }
           }
 
-          if (player_z > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
+          if (zombie_z > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
           {
               current_walk_step = current_walk_step + 1;
           }
-          if (player_z < Lenght_terrain[current_walk_step])
+          if (zombie_z < Lenght_terrain[current_walk_step])
           {
               if (current_walk_step > 0)
               {

@@ -77,9 +77,9 @@ public class Inputs : MonoBehaviour
 		Input_Idle = true;
 		
 		
-		foreach(Touch Lele in Input.touches)
+		foreach(Touch finger in Input.touches)
 		{
-			Ray raytouch = cam.ScreenPointToRay(Lele.position);
+			Ray raytouch = cam.ScreenPointToRay(finger.position);
 			RaycastHit touch;
 			
 			if(!Physics.Raycast(raytouch, out touch))
@@ -119,7 +119,7 @@ public class Inputs : MonoBehaviour
 			}	
 			
 			//wenn man auf inventar taped (nur beim Aufsetzen des Fingers)
-			if(touch.collider.tag == "inventory" && Lele.phase == TouchPhase.Began)
+			if(touch.collider.tag == "inventory" && finger.phase == TouchPhase.Began)
 			{
 				inventory.GetComponent<Set_active_of>().ChangeStaat();
 				
@@ -132,7 +132,7 @@ public class Inputs : MonoBehaviour
 				buy_ammo_pistol.GetComponent<ammo_gas>().UpdateAmmo();
 			}
 			//wenn man Inventar schliesst
-			if(touch.collider.tag == "Close_inventory" && Lele.phase == TouchPhase.Began)
+			if(touch.collider.tag == "Close_inventory" && finger.phase == TouchPhase.Began)
 			{
 				//=>status des Inventars wird gewecheselt
 				inventory.GetComponent<Set_active_of>().ChangeStaat();

@@ -45,94 +45,94 @@ public class grenade : MonoBehaviour
 	Destroy(this.gameObject,0.1f);
 		//damage in der naehe
 	Zombie1_all = GameObject.FindGameObjectsWithTag ("zombie1");
-	foreach(var aggro_solider_sight in Zombie1_all)
+	foreach(var zombie in Zombie1_all)
 	{
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
-			aggro_solider_sight.GetComponent<zombie01_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zombie01_gore>().Explosion_damage(damage);
 		}
 	}
 	
 	
 	Zombie8_all = GameObject.FindGameObjectsWithTag ("zombie8");
-	foreach(var aggro_solider_sight in Zombie8_all)
+	foreach(var zombie in Zombie8_all)
 	{
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
 			
-			aggro_solider_sight.GetComponent<zombie8_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zombie8_gore>().Explosion_damage(damage);
 		}
 	}
 	
 	
 	Zombie2_all = GameObject.FindGameObjectsWithTag ("zombie2");
-	foreach(var aggro_solider_sight in Zombie2_all)
+	foreach(var zombie in Zombie2_all)
 	{
 		
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
-			aggro_solider_sight.GetComponent<zobmie2_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zobmie2_gore>().Explosion_damage(damage);
 		}
 	}
 	
 	Zombie3_all = GameObject.FindGameObjectsWithTag ("zombie3");
-	foreach(var aggro_solider_sight in Zombie3_all)
+	foreach(var zombie in Zombie3_all)
 	{
 		
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
-			aggro_solider_sight.GetComponent<zombie3_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zombie3_gore>().Explosion_damage(damage);
 		}
 	}
 	
 	Zombie4_all = GameObject.FindGameObjectsWithTag ("zombie4");
-	foreach(var aggro_solider_sight in Zombie4_all)
+	foreach(var zombie in Zombie4_all)
 	{
 		
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
 			
-			aggro_solider_sight.GetComponent<zombie4_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zombie4_gore>().Explosion_damage(damage);
 		}
 	}
 	
 	
 	Zombie5_all = GameObject.FindGameObjectsWithTag ("zombie5");
-	foreach(var aggro_solider_sight in Zombie5_all)
+	foreach(var zombie in Zombie5_all)
 	{
 		
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
 			
-			aggro_solider_sight.GetComponent<zombie5_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zombie5_gore>().Explosion_damage(damage);
 		}
 	}
 	Zombie6_all = GameObject.FindGameObjectsWithTag ("zombie6");
-	foreach(var aggro_solider_sight in Zombie6_all)
+	foreach(var zombie in Zombie6_all)
 	{
 		
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
 			
-			aggro_solider_sight.GetComponent<zombie6_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zombie6_gore>().Explosion_damage(damage);
 		}
 	}
 	Zombie7_all = GameObject.FindGameObjectsWithTag ("zombie7");
-	foreach(var aggro_solider_sight in Zombie7_all)
+	foreach(var zombie in Zombie7_all)
 	{
 		
 		//distanz
-		float distanz = Vector3.Distance(gameObject.transform.position,aggro_solider_sight.transform.position);
+		float distanz = Vector3.Distance(gameObject.transform.position,zombie.transform.position);
 		if(distanz < 10){
 			
-			aggro_solider_sight.GetComponent<zombie7_gore>().Explosion_damage(damage);
+			zombie.GetComponent<zombie7_gore>().Explosion_damage(damage);
 		}
 	}
 

@@ -31,7 +31,7 @@ public class item_choose : MonoBehaviour {
 	public int Weste_ID;
 	public GameObject[] Weste_Mesh;
 
-	private string namee;
+	private string item_name;
 	private int coute = 0;
 
 	public bool StopLoadingInv;
@@ -70,7 +70,7 @@ public class item_choose : MonoBehaviour {
         	{
             	if (c != ',' && coute == 0)
             	{
-					namee += System.Convert.ToString(c);
+					item_name += System.Convert.ToString(c);
 				}
             
 				if (c == ',')
@@ -80,9 +80,9 @@ public class item_choose : MonoBehaviour {
 
         	}
 
-        	int a = PlayerPrefs.GetInt(namee);
+        	int owned = PlayerPrefs.GetInt(item_name);
 
-        	if (a == 1)
+        	if (owned == 1)
         	{
 				Inventory.GetComponent<RectTransform>().sizeDelta += new Vector2 (0, 72);
 				GameObject Stelle = Instantiate(weapon_inventory[i], transform.position, Inventory.transform.rotation);
@@ -92,7 +92,7 @@ public class item_choose : MonoBehaviour {
 				Stelle.GetComponent<inveotry_weapon_handeler>().Slot_update = Slot_update_;
 			}
 
-			namee = null;
+			item_name = null;
 			coute = 0;
 		}
 
@@ -106,7 +106,7 @@ public class item_choose : MonoBehaviour {
         	{
             	if (c != ',' && coute == 0)
             	{
-					namee += System.Convert.ToString(c);
+					item_name += System.Convert.ToString(c);
 				}
             
 				if (c == ',')
@@ -116,9 +116,9 @@ public class item_choose : MonoBehaviour {
 
         	}
 
-        	int a = PlayerPrefs.GetInt(namee);
+        	int owned = PlayerPrefs.GetInt(item_name);
 
-        	if (a == 1)
+        	if (owned == 1)
         	{
 				Inventory.GetComponent<RectTransform>().sizeDelta += new Vector2 (0, 0);
 				GameObject Stelle = Instantiate(Defence_inventory[i], transform.position, Inventory.transform.rotation);
@@ -128,7 +128,7 @@ public class item_choose : MonoBehaviour {
 				Stelle.GetComponent<inveotry_weapon_handeler>().Slot_update = Slot_update_;
 			}
 
-			namee = null;
+			item_name = null;
 			coute = 0;
 		}
 	}

@@ -58,7 +58,7 @@ public class k98 : MonoBehaviour {
 	public AudioClip Reload_sound;
 
 	private bool already_reload;
-	private AudioSource sourcee;
+	private AudioSource reload_source;
 
 
 
@@ -365,11 +365,11 @@ public class k98 : MonoBehaviour {
 			reload_does_blocking = true;
 			first_shoot = true;
 
-			AudioSource Sourcee = this.gameObject.AddComponent<AudioSource>();
-			Sourcee.clip = Reload_sound;
-			Sourcee.pitch = Sourcee.pitch + (Sourcee.pitch * reload_Speeed);
-			Sourcee.Play();
-			sourcee = Sourcee;
+			AudioSource source = this.gameObject.AddComponent<AudioSource>();
+			source.clip = Reload_sound;
+			source.pitch = source.pitch + (source.pitch * reload_Speeed);
+			source.Play();
+			reload_source = source;
 
 			Weapon_animator.SetInteger(this.gameObject.name, 5);
 		}
@@ -378,7 +378,7 @@ public class k98 : MonoBehaviour {
 		//Warte auf ende
 		yield return new WaitForSeconds(0.9f / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 
-		Destroy(sourcee);
+		Destroy(reload_source);
 
 		//Mehrere Waffen Reload Systeme
 		if (Bullets + Magazine > Magazine_size || Bullets + Magazine == Magazine_size && already_reload == false)

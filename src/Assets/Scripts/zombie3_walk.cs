@@ -95,7 +95,6 @@ public class zombie3_walk : MonoBehaviour {
 			return;
 		float my_position = gameObject.transform.position.z;
 		float player_position = player.transform.position.z;
-		float my_height = gameObject.transform.position.y;
 		float biggest;
 		float smallest;
 		

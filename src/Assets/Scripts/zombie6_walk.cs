@@ -109,24 +109,23 @@ public class zombie6_walk : MonoBehaviour {
 
         float z_posGegner = gameObject.transform.position.z;
         float z_posPlayer = player.transform.position.z;
-        float Current_High_player = gameObject.transform.position.y;
 
-        float s1;
-        float s2;
+        float max_z;
+        float min_z;
         if (z_posGegner > z_posPlayer)
         {
-            s1 = z_posGegner;
-            s2 = z_posPlayer;
+            max_z = z_posGegner;
+            min_z = z_posPlayer;
         }
         else
         {
-            s1 = z_posPlayer;
-            s2 = z_posGegner;
+            max_z = z_posPlayer;
+            min_z = z_posGegner;
         }
 
         if (CurrentAttack == false)
         {
-            if ((s1 - s2) < 3)
+            if ((max_z - min_z) < 3)
             {
                 CurrentAttack = true;
                 Execute_zombie_attack = StartCoroutine(Check_attacking());
@@ -135,7 +134,7 @@ public class zombie6_walk : MonoBehaviour {
             }
         }
 
-        if ((s1 - s2) > 3)
+        if ((max_z - min_z) > 3)
         {
             zombie_controller.SetInteger("zombie", 0);
 

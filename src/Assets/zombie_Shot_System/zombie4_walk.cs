@@ -138,29 +138,27 @@ public class zombie4_walk : MonoBehaviour {
 		}
 
 
-		float zombie_1_x = gameObject.transform.position.z;
-		float Player_2_y = player.transform.position.z;
+		float zombie_z = gameObject.transform.position.z;
+		float player_z = player.transform.position.z;
 
-		float height = gameObject.transform.position.y;
-
-		float i;
-		float o;
+		float max_z;
+		float min_z;
 		
-		if(zombie_1_x>Player_2_y)
+		if(zombie_z>player_z)
 		{
-			i=zombie_1_x;
-			o=Player_2_y;
+			max_z=zombie_z;
+			min_z=player_z;
 		}
 		else
 		{
-			i=Player_2_y;
-			o=zombie_1_x;
+			max_z=player_z;
+			min_z=zombie_z;
 		}
 
 		//--------CHEK Attack-----
 		if(!CurrentAttack)
 		{
-			if((i-o)<4.5f)
+			if((max_z-min_z)<4.5f)
 			{
 				
 				
@@ -180,12 +178,12 @@ public class zombie4_walk : MonoBehaviour {
 		}
 
 
-		if((i-o)>4.5f)
+		if((max_z-min_z)>4.5f)
 		{
 
 			zombie_controller.SetInteger("zombie" , 0);
 			
-			if(zombie_1_x<Player_2_y-1)
+			if(zombie_z<player_z-1)
 			{
 				
 				
@@ -194,7 +192,7 @@ public class zombie4_walk : MonoBehaviour {
 				
 			}
 			
-			if(zombie_1_x>Player_2_y+1)
+			if(zombie_z>player_z+1)
 			{
 				
 				
@@ -205,13 +203,13 @@ public class zombie4_walk : MonoBehaviour {
 		
 		///////////////////STEP4 Move zombie
 
-		if (zombie_1_x > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
+		if (zombie_z > Lenght_terrain[current_walk_step] && current_walk_step < Lenght_terrain.Count - 1)
 		{
 				
 				current_walk_step = current_walk_step +1;
 		}
 		
-		if (zombie_1_x < Lenght_terrain[current_walk_step] && current_walk_step > 0)
+		if (zombie_z < Lenght_terrain[current_walk_step] && current_walk_step > 0)
 		{
 				current_walk_step = current_walk_step -1;
 

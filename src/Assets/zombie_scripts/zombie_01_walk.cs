@@ -129,8 +129,6 @@ public class zombie_01_walk : MonoBehaviour {
 		
 		float player_pos = player.transform.position.z;
 
-		float Zombie_y_pos = this.gameObject.transform.position.y;
-
 		float pos_high;
 
 		float pos_low;

@@ -111,22 +111,21 @@ public class zombie8_walk : MonoBehaviour {
 
 		float zombie_progress = gameObject.transform.position.z;
 		float player_progress = player.transform.position.z;
-		float calc_high = gameObject.transform.position.y;
-		float zombie_create;
-		float player_create;
+		float max_z;
+		float min_z;
 		
 		if(zombie_progress > player_progress)
 		{
-			zombie_create = zombie_progress;
-			player_create = player_progress;
+			max_z = zombie_progress;
+			min_z = player_progress;
 		}
 		else
 		{
-			zombie_create = player_progress;
-			player_create = zombie_progress;
+			max_z = player_progress;
+			min_z = zombie_progress;
 		}
 
-		if(zombie_create - player_create > 2.1f)
+		if(max_z - min_z > 2.1f)
 		{
 			zombie_controller.SetInteger("zombie", 0);
 			if(zombie_progress < player_progress - 1)
@@ -144,7 +143,7 @@ public class zombie8_walk : MonoBehaviour {
 			
 		}
 
-		if(!CurrentAttack && zombie_create - player_create < 2.1f)
+		if(!CurrentAttack && max_z - min_z < 2.1f)
 		{
 			
 			CurrentAttack = true;

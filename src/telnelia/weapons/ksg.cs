@@ -41,7 +41,7 @@ public class ksg : MonoBehaviour {
     public int Schuss_anzahl;
     public bool Shoot_without_pump;
     public AudioClip Pump_sound;
-    bool already_reload; AudioSource sourcee;
+    bool already_reload; AudioSource reload_source;
     bool Reloaded_enough_bullets_to_shoot;
     public AudioClip Reload_case;
 
@@ -334,7 +334,7 @@ public class ksg : MonoBehaviour {
                     source.clip = Reload_case;
                     source.pitch = source.pitch + source.pitch * reload_Speeed;
                     source.Play();
-                    sourcee = source;
+                    reload_source = source;
 
                     Weapon_animator.SetInteger(gameObject.name, 7);
 

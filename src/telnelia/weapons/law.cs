@@ -37,7 +37,7 @@ public class law : MonoBehaviour {
     bool Block_shoot;
     public GameObject Shoot_particle;
     public AudioClip Reload_sound;
-    bool already_reload; AudioSource sourcee;
+    bool already_reload; AudioSource reload_source;
 
     // Use this for initialization
     void Start () {
@@ -181,7 +181,7 @@ public class law : MonoBehaviour {
             source.clip = Reload_sound;
             source.pitch = source.pitch + source.pitch * reload_Speeed;
             source.Play();
-            sourcee = source;
+            reload_source = source;
             Weapon_animator.SetInteger(gameObject.name, 3);
 
             
@@ -189,7 +189,7 @@ public class law : MonoBehaviour {
         }
 
         yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
-        Destroy(sourcee);
+        Destroy(reload_source);
         if (Bullets > 0 && !already_reload)
         {
             already_reload = true;

@@ -44,7 +44,7 @@ public class usas : MonoBehaviour
     public AudioClip Reload_sound;
     bool already_reload;
 
-    AudioSource sourcee;
+    AudioSource reload_source;
 
     public AnimatorStateInfo AnimatorStaat;
     public void UpdateAmmo()
@@ -266,13 +266,13 @@ public class usas : MonoBehaviour
             ToDestroy.clip = Reload_sound;
             ToDestroy.pitch += ToDestroy.pitch * (PlayerPrefs.GetInt("reloadspeed") / 100f);
             ToDestroy.Play();
-            sourcee = ToDestroy;
+            reload_source = ToDestroy;
             Weapon_animator.SetInteger(this.gameObject.name, 5);
         }
 
 
         yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
-        Destroy(sourcee);
+        Destroy(reload_source);
         if (Bullets + Magazine >= Magazine_size && already_reload == false)
         {
             already_reload = true;

@@ -86,7 +86,6 @@ public class zombie02_walk : MonoBehaviour {
 
     	float Zombie_pos_z = gameObject.transform.position.z;
         float Player_pos_z = player.transform.position.z;
-        float Zombie_pos_y = gameObject.transform.position.y;
 
         float max_z;
         float min_z;

@@ -184,10 +184,10 @@ public class VoxelTerrain : MonoBehaviour
     public void CreateLevelFloor(int NewHigh, int LevelLenght) // Neue Funktion zum bauen der Ebene
     {
         First_place_breite = false;
-        float asd = LevelLenght * 2;
+        float floor_length = LevelLenght * 2;
         if (first_run == true)
         {
-            added_blocks += asd;
+            added_blocks += floor_length;
         }
         first_run = true;
         high += NewHigh;

@@ -50,7 +50,7 @@ public class weapon_1911 : MonoBehaviour
 
     public AudioClip Reload_sound;
     bool already_reload;
-    AudioSource sourcee;
+    AudioSource reload_source;
 
     public void UpdateAmmo()
     {
@@ -356,7 +356,7 @@ public class weapon_1911 : MonoBehaviour
             Sound_current.clip = Reload_sound;
             Sound_current.pitch = Sound_current.pitch + (Sound_current.pitch * reload_Speeed);
             Sound_current.Play();
-            sourcee = Sound_current;
+            reload_source = Sound_current;
 
             if (!ispistol)
             {
@@ -370,7 +370,7 @@ public class weapon_1911 : MonoBehaviour
 
         yield return new WaitForSeconds(Reload_sound.length / (1 + PlayerPrefs.GetInt("reloadspeed") / 100f));
 
-        Destroy(sourcee);
+        Destroy(reload_source);
 
         //test  1
         if (Bullets + Magazine > Magazine_size || Bullets + Magazine == Magazine_size && !already_reload)
