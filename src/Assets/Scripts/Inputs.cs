@@ -42,7 +42,7 @@ public class Inputs : MonoBehaviour
 	
 	void Update()
 	{
-		Input_Andoird();
+		Input_Android();
 	}
 	
 	void Input_pc()
@@ -63,7 +63,7 @@ public class Inputs : MonoBehaviour
 		
 		Input_Shoot = Input.GetButton("Fire1") && !inventory.activeSelf;
 	}
-	void Input_Andoird()
+	void Input_Android()
 	{
 		
 		Input_W = false;

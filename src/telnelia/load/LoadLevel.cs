@@ -97,7 +97,7 @@ public class LoadLevel : MonoBehaviour {
         switch (result)
         {
             case ShowResult.Finished:
-                SuccessAdd();
+                SuccessAd();
                 break;
             case ShowResult.Skipped:
                 Load_menu();
@@ -109,7 +109,7 @@ public class LoadLevel : MonoBehaviour {
     }
 
 
-    void SuccessAdd()
+    void SuccessAd()
     {
         player.GetComponent<playerWalk>().Health = 350;
         player.GetComponent<playerWalk>().UpdateHealthGUI();
