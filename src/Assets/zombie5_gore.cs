@@ -97,20 +97,20 @@ public class zombie5_gore : MonoBehaviour
             
 			if (destroyAble == true && cutOff == true) {
 				AudioSource . PlayClipAtPoint (sound_cut_Head, transform . position);
-				GameObject dismembered_body;
+				GameObject dismembered_head;
 				if (already_burn == true) {
-					dismembered_body = Instantiate (Head_burn, transform . position, transform . rotation);
+					dismembered_head = Instantiate (Head_burn, transform . position, transform . rotation);
 
 				} else {
-					dismembered_body = Instantiate (Head, transform . position, transform . rotation);
+					dismembered_head = Instantiate (Head, transform . position, transform . rotation);
 				}
-				int X, Y, Z, U, full;
-				X = Random . Range (1, 100000);
-				Y = Random . Range (1, 100000);
-				Z = Random . Range (1, 100000);
-				U = Random . Range (1, 100000);
-				full = X + Y + Z + U;
-				dismembered_body . transform . name = full . ToString ();
+				int rnd1, rnd2, rnd3, rnd4, full;
+				rnd1 = Random . Range (1, 100000);
+				rnd2 = Random . Range (1, 100000);
+				rnd3 = Random . Range (1, 100000);
+				rnd4 = Random . Range (1, 100000);
+				full = rnd1 + rnd2 + rnd3 + rnd4;
+				dismembered_head . transform . name = full . ToString ();
 				GameObject Bone_in_zombie = GameObject . Find (full . ToString () + "/zombie_05/Human_001/Bone/Bone_001/Bone_003");
 				Bone_in_zombie . transform . parent = Head_spawn_bone.transform;
 				Bone_in_zombie . transform . localPosition = new Vector3 (-1.96383F, 9.685755E-08F, 0);
@@ -179,12 +179,12 @@ public class zombie5_gore : MonoBehaviour
 					Zombie_skin_parts . materials [2].mainTexture = Body_blood_alpha;
 					GameObject dismembered_body;
 					dismembered_body = Instantiate (Body, transform . position, transform . rotation);
-					int X, Y, Z, U, full;
-					X = Random . Range (1, 100000);
-					Y = Random . Range (1, 1000);
-					Z = Random . Range (1, 100000);
-					U = Random . Range (1, 10000);
-					full = X + Y + Z + U;
+					int rnd1, rnd2, rnd3, rnd4, full;
+					rnd1 = Random . Range (1, 100000);
+					rnd2 = Random . Range (1, 1000);
+					rnd3 = Random . Range (1, 100000);
+					rnd4 = Random . Range (1, 10000);
+					full = rnd1 + rnd2 + rnd3 + rnd4;
 					dismembered_body . transform . name = full . ToString ();
 					Bone_in_Body = GameObject . Find (full . ToString () + "/zombie_05/Human_001/Bone");
 					Bone_in_Body . transform . parent = Body_spawn_bone.transform;
@@ -195,12 +195,12 @@ public class zombie5_gore : MonoBehaviour
 					Zombie_skin_parts . materials [2].mainTexture = Burn_Skin;
 					GameObject Burn_body;
 					Burn_body = Instantiate (Body_burn, transform . position, transform . rotation);
-					int X, Y, Z, U, full;
-					X = Random . Range (1, 100000);
-					Y = Random . Range (1, 1000);
-					Z = Random . Range (1, 100000);
-					U = Random . Range (1, 10000);
-					full = X + Y + Z + U;
+					int rnd1, rnd2, rnd3, rnd4, full;
+					rnd1 = Random . Range (1, 100000);
+					rnd2 = Random . Range (1, 1000);
+					rnd3 = Random . Range (1, 100000);
+					rnd4 = Random . Range (1, 10000);
+					full = rnd1 + rnd2 + rnd3 + rnd4;
 					Burn_body . transform . name = full . ToString ();
 					Bone_in_Body = GameObject . Find (full . ToString () + "/zombie_05/Human_001/Bone");
 					Bone_in_Body . transform . parent = Body_spawn_bone.transform;

@@ -110,14 +110,14 @@ public class zombie6_gore : MonoBehaviour {
             {
                 AudioSource.PlayClipAtPoint(sound_cut_Head, this.transform.position);
 
-                GameObject hb;
+                GameObject head;
                 if (already_burn)
                 {
-                    hb = Instantiate(Head_burn, this.transform.position, this.transform.rotation);
+                    head = Instantiate(Head_burn, this.transform.position, this.transform.rotation);
                 }
                 else
                 {
-                    hb = Instantiate(Head, this.transform.position, this.transform.rotation);
+                    head = Instantiate(Head, this.transform.position, this.transform.rotation);
                 }
 
                 int Random_Number1 = UnityEngine.Random.Range(1, 100000);
@@ -126,7 +126,7 @@ public class zombie6_gore : MonoBehaviour {
                 int Random_Number4 = UnityEngine.Random.Range(1, 100000);
                 int Random_Number_plus = Random_Number1 + Random_Number2 + Random_Number3 + Random_Number4;
 
-                hb.transform.name = Random_Number_plus.ToString();
+                head.transform.name = Random_Number_plus.ToString();
 
                 GameObject Bone_in_Head4 = GameObject.Find(Random_Number_plus.ToString() + "/zombie_06/Human_001/Bone/Bone_001/Bone_003");
                 Bone_in_Head4.transform.parent = Head_spawn_bone.transform;
@@ -155,8 +155,8 @@ public class zombie6_gore : MonoBehaviour {
                 if (hit.collider.tag == "block")
                 {
 
-                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
-                    b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
+                    GameObject decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                    decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
 
                 }
             }
@@ -198,7 +198,7 @@ public class zombie6_gore : MonoBehaviour {
                 {
                     Zombie_skin_parts.materials[1].mainTexture = Body_blood_alpha;
 
-                    GameObject b = Instantiate(Body, this.transform.position, this.transform.rotation);
+                    GameObject body = Instantiate(Body, this.transform.position, this.transform.rotation);
 
                     int Random_Number1 = UnityEngine.Random.Range(1, 100000);
                     int Random_Number2 = UnityEngine.Random.Range(1, 1000);
@@ -206,7 +206,7 @@ public class zombie6_gore : MonoBehaviour {
                     int Random_Number4 = UnityEngine.Random.Range(1, 10000);
                     int Random_Number_plus = Random_Number1 + Random_Number2 + Random_Number3 + Random_Number4;
 
-                    b.transform.name = Random_Number_plus.ToString();
+                    body.transform.name = Random_Number_plus.ToString();
 
                     Bone_in_Body = GameObject.Find(Random_Number_plus.ToString() + "/zombie_06/Human_001/Bone");
                     Bone_in_Body.transform.parent = Body_spawn_bone.transform;
@@ -218,7 +218,7 @@ public class zombie6_gore : MonoBehaviour {
                 {
                     Zombie_skin_parts.materials[1].mainTexture = Burn_Skin;
 
-                    GameObject b = Instantiate(Body_burn, this.transform.position, this.transform.rotation);
+                    GameObject body = Instantiate(Body_burn, this.transform.position, this.transform.rotation);
 
                     int Random_Number1 = UnityEngine.Random.Range(1, 100000);
                     int Random_Number2 = UnityEngine.Random.Range(1, 1000);
@@ -226,7 +226,7 @@ public class zombie6_gore : MonoBehaviour {
                     int Random_Number4 = UnityEngine.Random.Range(1, 10000);
                     int Random_Number_plus = Random_Number1 + Random_Number2 + Random_Number3 + Random_Number4;
 
-                    b.transform.name = Random_Number_plus.ToString();
+                    body.transform.name = Random_Number_plus.ToString();
 
                     Bone_in_Body = GameObject.Find(Random_Number_plus.ToString() + "/zombie_06/Human_001/Bone");
                     Bone_in_Body.transform.parent = Body_spawn_bone.transform;
@@ -248,8 +248,8 @@ public class zombie6_gore : MonoBehaviour {
                 if (hit.collider.tag == "block")
                 {
 
-                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
-                    b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
+                    GameObject decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                    decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
 
                 }
             }
@@ -285,8 +285,8 @@ public class zombie6_gore : MonoBehaviour {
             if (hit.collider.tag == "block")
             {
 
-                GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
-                b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
+                GameObject decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
 
             }
         }
@@ -315,8 +315,8 @@ public class zombie6_gore : MonoBehaviour {
             {
                 if (hit.collider.tag == "block")
                 {
-                    GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
-                    b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
+                    GameObject decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                    decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
                 }
             }
 
@@ -382,8 +382,8 @@ public class zombie6_gore : MonoBehaviour {
             if (hit.collider.tag == "block")
             {
 
-                GameObject b = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
-                b.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
+                GameObject decal = Instantiate(blood_decal, hit.point + new Vector3(0, 0.01f, 0), Spawn_blood_decal.transform.rotation);
+                decal.GetComponent<Renderer>().material.mainTexture = BLood_Decals[random_blood];
             }
         }
 
